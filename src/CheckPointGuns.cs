@@ -1,0 +1,84 @@
+using UnityEngine;
+
+public class CheckPointGuns : MonoBehaviour
+{
+    public GameObject Gun1;
+    public GameObject Gun2;
+    public GameObject Gun3;
+    public GameObject Gun4;
+    public GameObject Gun5;
+
+    private int CurrentGun;
+    private GameObject CurrentGunObj;
+    
+	// Use this for initialization
+	void Start () {
+        
+	}
+	
+	// Update is called once per frame
+	void Update () {
+        
+	}
+
+    void OnEnable()
+    {
+        // Gun numbers run from 1 to 5; any other value leaves every gun as it was and
+        // CurrentGunObj unset.
+        CurrentGun = PreferenceManager.getSelectedGun();
+
+        switch (CurrentGun)
+        {
+            case 1:
+                Gun1.SetActive(true);
+                CurrentGunObj = Gun1;
+                Gun2.SetActive(false);
+                Gun3.SetActive(false);
+                Gun4.SetActive(false);
+                Gun5.SetActive(false);
+                break;
+
+            case 2:
+                Gun2.SetActive(true);
+                CurrentGunObj = Gun2;
+                Gun1.SetActive(false);
+                Gun3.SetActive(false);
+                Gun4.SetActive(false);
+                Gun5.SetActive(false);
+                break;
+
+            case 3:
+                Gun3.SetActive(true);
+                CurrentGunObj = Gun3;
+                Gun2.SetActive(false);
+                Gun1.SetActive(false);
+                Gun4.SetActive(false);
+                Gun5.SetActive(false);
+                break;
+
+            case 4:
+                Gun4.SetActive(true);
+                CurrentGunObj = Gun4;
+                Gun2.SetActive(false);
+                Gun3.SetActive(false);
+                Gun5.SetActive(false);
+                Gun1.SetActive(false);
+                break;
+
+            case 5:
+                Gun5.SetActive(true);
+                CurrentGunObj = Gun5;
+                Gun4.SetActive(false);
+                Gun2.SetActive(false);
+                Gun3.SetActive(false);
+                Gun1.SetActive(false);
+                break;
+        }
+    }
+    
+    public void HideCheckPointGun()
+    {
+        // Needs OnEnable to have chosen a gun first, or CurrentGunObj is null.
+        CurrentGunObj.SetActive(false);
+    }
+}
