@@ -61,6 +61,7 @@ public class EnemyCarrierShip : EnemyScript {
     /// Only exact kill counts 1, 2, 5, 10 and 20 unlock. Other counts do nothing.
     /// </summary>
     void bossAchievements() {
+        PreferenceManager.IncBossKills();
         int kills = PreferenceManager.GetBossKills();
         switch (kills) {
             case 1:

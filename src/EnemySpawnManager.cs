@@ -155,6 +155,7 @@ public class EnemySpawnManager : MonoBehaviour {
 				// getDropCount soldiers, so the extra ones are added. Example: a drop of 3 adds 2.
 				LMC.g_enemyUnitsRemaining += paratrooperDropper.getDropCount() - 1;
 			}
+			Constants.totalEnemies = LMC.g_enemyUnitsRemaining;
 			// Started by name so StopCoroutine("spawnRoutine") can stop it.
 			StartCoroutine("spawnRoutine");
 		}

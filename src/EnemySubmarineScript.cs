@@ -10,14 +10,11 @@ public class EnemySubmarineScript : EnemyScript
         //Do not play anything. NoSound set in inspector.
     }
 
-    /// <summary>
-    /// The banner check reads IsEnemey7 but sets IsEnemey8.
-    /// </summary>
     public void OnSubSpawn(float pHealth)
     {
         onSpawn(pHealth);
 
-        if (!PreferenceManager.IsEnemey7)
+        if (!PreferenceManager.IsEnemey8)
         {
             PreferenceManager.IsEnemey8 = true;
             Debug.Log("For 1st Time" + gameObject.name);

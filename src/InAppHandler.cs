@@ -37,8 +37,8 @@ public class InAppHandler : MonoBehaviour
 	public const int Cash5 = 1264000; 
 	public const int Cash6 = 20000; 
  	public static event Action InAppCanceled = delegate {};
-	public static event Action <bool> AdStatusRecieved;	
-	public static event Action <int> CashPurchased;
+	public static event Action <bool> AdStatusRecieved = delegate {};	
+	public static event Action <int> CashPurchased = delegate {};
 	public static event Action ContinuePurchased;
 	public static event Action AirstrikePurchased;
 	public static bool areAdsDisabled = false;

@@ -114,6 +114,7 @@ public class LevelCompleteFailScript : MonoBehaviour {
 		// setValues pays coins and cash into preferences, so each enable of this screen credits
 		// the player once more.
 		setValues();
+		Constants.killBonus = 0;
 		Debug.Log("Has rated us: "+PreferenceManager.HasRatedUs);
 		if (!PreferenceManager.HasRatedUs) {
 			Constants.RATEUS_COUNTER++;
@@ -401,6 +402,7 @@ public class LevelCompleteFailScript : MonoBehaviour {
 		Constants.isGotHit = false;
 		// Gameplay resumes only if a listener such as LevelSwitchHandler is subscribed; the screen
 		// hides either way.
+		hud.gameObject.SetActive(true);
 		if(OnContinuePressed != null) {
 			Constants.Current_Scene = Constants.Android_Scene.GAMEPLAY;
 			OnContinuePressed();

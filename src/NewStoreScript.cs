@@ -119,13 +119,10 @@ public class NewStoreScript : MonoBehaviour
 
     }
 
-    /// <summary>
-    /// btnHealthandVoltUpgrade and btnUpgradeGunDamage are subscribed in OnEnable but not removed
-    /// here. Each disable and enable cycle adds another handler to those two buttons, so one click
-    /// runs more than once.
-    /// </summary>
     void OnDisable()
     {
+        btnHealthandVoltUpgrade.OnClick -= onHealthUpgradePressed;
+        btnUpgradeGunDamage.OnClick -= onUpgradeGunDamagePressed;
         btnBack.OnClick -= onBackPressed;
         btnGunLeft.OnClick -= onGunLeftPressed;
         btnGunRight.OnClick -= onGunRightPressed;

@@ -74,11 +74,14 @@ public class PlayServicesManager
 	}
 
 
-	/// <summary>
-	/// Does nothing with the id, so calling it unlocks no achievement.
-	/// </summary>
 	public static void UnlockAchievement(string achievementId)
 		{
+		if (!Social.localUser.authenticated) 
+		{
+			return;
+		}
+
+		Social.ReportProgress (achievementId, 100.0, OnUnlockAC);
 		}
 
 

@@ -84,7 +84,7 @@ public class TutorialScript : MonoBehaviour {
     /// presses.
     /// </summary>
     void OnDisable() {
-        BaseSharkScript.OnEnemyKilled -= EnemyKilled;
+        EnemyScript.OnEnemyKilled -= EnemyKilled;
         HudScript.OnShieldPressed -= OnShieldCompleted;
         HudScript.OnMissilePressed -= OnMissileFired;
         MouseLook.OnZoomPressed -= onZoomIn;
