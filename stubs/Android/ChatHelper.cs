@@ -1,0 +1,171 @@
+// Stand-in for the Java chat plugin com.ctech.chat.lib.ChatHelper and the chat server behind it, in process: users with passwords (kept in ChatServer.json beside the PlayerPrefs file), one room, messages; answers go by name to "ChatCallbackHandler-singleton" on a later frame. No socket, no address.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Newtonsoft.Json;
+using UnityEngine;
+
+namespace com.ctech.chat.lib
+{
+	public class ChatHelper
+	{
+		static bool connected;
+		static string host = "";
+		static string user;
+		static string room;
+
+		// Once at each start of the game: a new session.
+		public static void bindChatService()
+		{
+			connected = false;
+			user = null;
+			room = null;
+			Answer("ChatServiceBindCallback", "bound");
+		}
+
+		public static void unBindChatService()
+		{
+			connected = false;
+			user = null;
+			room = null;
+		}
+
+		// The connection state (NativeChatHandler.IsConnected).
+		public static bool foo()
+		{
+			return connected;
+		}
+
+		public static void connect(string hostName, string hostUrl, string regionGetUrl)
+		{
+			connected = true;
+			host = hostName;
+			Answer("ConnectedToChatServerCallback", "connected");
+		}
+
+		public static void connect(string userId, string password, string hostName, string hostUrl, string regionGetUrl)
+		{
+			host = hostName;
+			string known;
+			if (ChatServer.Users().TryGetValue(userId, out known) && known == password)
+			{
+				connected = true;
+				LogIn(userId);
+			}
+			else
+			{
+				Debug.Log("Chat server: login refused for " + userId);
+				connected = false;
+				user = null;
+				Answer("DisconnectedFromChatServerCallback", "not-authorized");
+			}
+		}
+
+		public static void createNewUser(string userId, string password, string hostName, string hostUrl, string regionGetUrl)
+		{
+			host = hostName;
+			if (!ChatServer.Register(userId, password))
+			{
+				Debug.Log("Chat server: the name " + userId + " is taken");
+				Answer("SignUpFailedCallback", "conflict");
+				return;
+			}
+			connected = true;
+			LogIn(userId);
+		}
+
+		// Disconnect.
+		public static void CallMeMaybe()
+		{
+			connected = false;
+			user = null;
+			room = null;
+			Answer("DisconnectedFromChatServerCallback", "disconnected");
+		}
+
+		public static void joinRoomWithName(string name)
+		{
+			if (user == null)
+			{
+				Debug.Log("Chat server: join " + name + " refused, not logged in");
+				return;
+			}
+			room = name;
+			Debug.Log("Chat server: " + user + " joined " + name);
+		}
+
+		// Every member of the room receives it, the sender too (the only member in this process).
+		public static void sendGlobalMessage(string message, bool isPrivate)
+		{
+			if (user == null || room == null)
+			{
+				Answer("MessageSendFailedCallback", "not in a room");
+				return;
+			}
+			Dictionary<string, object> json = new Dictionary<string, object>();
+			json["type"] = "global";
+			json["time"] = DateTimeOffset.UtcNow.ToUnixTimeMilliseconds();
+			json["jid"] = user + "@" + host;
+			json["msg"] = message;
+			json["hash"] = Guid.NewGuid().ToString("N");
+			json["nick"] = user;
+			Answer("MessageReceivedCallback", JsonConvert.SerializeObject(json));
+		}
+
+		static void LogIn(string userId)
+		{
+			user = userId;
+			room = null;
+			Debug.Log("Chat server: " + userId + " logged in");
+			Answer("LoggedInCallback", "logged in");
+		}
+
+		// As UnitySendMessage from the Java side: on a later frame, by name.
+		static void Answer(string method, string payload)
+		{
+			LaterFrame.Post("~ChatServer", 0f, delegate {
+				GameObject target = GameObject.Find("ChatCallbackHandler-singleton");
+				if (target == null)
+					Debug.Log("UnitySendMessage: object ChatCallbackHandler-singleton not found");
+				else
+					target.SendMessage(method, payload);
+			});
+		}
+	}
+
+	// The server's registered users (name -> password), in ChatServer.json in the folder of PlayerPrefs.FilePath.
+	static class ChatServer
+	{
+		static string loadedPath;
+		static Dictionary<string, string> users;
+
+		static string FilePath()
+		{
+			string prefs = PlayerPrefs.FilePath;
+			string folder = string.IsNullOrEmpty(prefs) ? "" : Path.GetDirectoryName(Path.GetFullPath(prefs));
+			return Path.Combine(folder, "ChatServer.json");
+		}
+
+		public static Dictionary<string, string> Users()
+		{
+			string path = FilePath();
+			if (path != loadedPath)
+			{
+				loadedPath = path;
+				users = File.Exists(path)
+					? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(path))
+					: new Dictionary<string, string>();
+			}
+			return users;
+		}
+
+		public static bool Register(string name, string password)
+		{
+			if (Users().ContainsKey(name))
+				return false;
+			users[name] = password;
+			File.WriteAllText(loadedPath, JsonConvert.SerializeObject(users, Formatting.Indented));
+			return true;
+		}
+	}
+}

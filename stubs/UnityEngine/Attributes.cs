@@ -1,0 +1,55 @@
+// Stand-in for Unity's engine (UnityEngine): the attributes the scripts carry (they change nothing here), and the UnityEngine.UI namespace they import.
+using System;
+
+namespace UnityEngine
+{
+	[AttributeUsage(AttributeTargets.Field)]
+	public class HideInInspector : Attribute
+	{
+	}
+
+	[AttributeUsage(AttributeTargets.Field)]
+	public class RangeAttribute : Attribute
+	{
+		public readonly float min;
+		public readonly float max;
+
+		public RangeAttribute(float min, float max)
+		{
+			this.min = min;
+			this.max = max;
+		}
+	}
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public class AddComponentMenu : Attribute
+	{
+		public AddComponentMenu(string menuName)
+		{
+		}
+	}
+
+	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+	public class RequireComponent : Attribute
+	{
+		public Type m_Type0;
+
+		public RequireComponent(Type requiredComponent)
+		{
+			m_Type0 = requiredComponent;
+		}
+	}
+
+	[AttributeUsage(AttributeTargets.Class)]
+	public class ExecuteInEditMode : Attribute
+	{
+	}
+}
+
+namespace UnityEngine.UI
+{
+	// The scripts import this namespace but use none of its types.
+	internal static class Unused
+	{
+	}
+}
