@@ -51,71 +51,71 @@ public partial class BattleShip
 
 	static EnemyMiniShip MiniShipPrefab()
 	{
-		EnemyMiniShip e = Enemy<EnemyMiniShip>("EnemyMiniShip", Constants.EnemyType.VEHICLE, new Vector3(6f, 4f, 14f), 2f);
+		EnemyMiniShip e = Enemy<EnemyMiniShip>("EnemyMiniShip", Constants.EnemyType.VEHICLE, new Vector3(6f, 4f, 14f), 1f);
 		e.fireSound = Parts.Sound("FireSound", e.transform);
 		Head(e, new Vector3(0f, 2.5f, -3f), new Vector3(1f, 1f, 1f));
-		Movement(e, GenericMovement.MovementType.Straight, 15f, 90f, 2f);
+		Movement(e, GenericMovement.MovementType.Straight, 15f, 90f, 4f);
 		return e;
 	}
 
 	static EnemyNavyShip NavyShipPrefab()
 	{
-		EnemyNavyShip e = Enemy<EnemyNavyShip>("EnemyNavyShip", Constants.EnemyType.VEHICLE, new Vector3(10f, 8f, 30f), 3f);
+		EnemyNavyShip e = Enemy<EnemyNavyShip>("EnemyNavyShip", Constants.EnemyType.VEHICLE, new Vector3(10f, 8f, 30f), 1.5f);
 		e.fireSound = Parts.Sound("FireSound", e.transform);
-		Movement(e, GenericMovement.MovementType.Straight, 12f, 110f, 2.5f);
+		Movement(e, GenericMovement.MovementType.Straight, 12f, 110f, 5f);
 		return e;
 	}
 
 	static EnemyAdmiralShip AdmiralShipPrefab()
 	{
-		EnemyAdmiralShip e = Enemy<EnemyAdmiralShip>("EnemyAdmiralShip", Constants.EnemyType.VEHICLE, new Vector3(12f, 10f, 40f), 4f);
+		EnemyAdmiralShip e = Enemy<EnemyAdmiralShip>("EnemyAdmiralShip", Constants.EnemyType.VEHICLE, new Vector3(12f, 10f, 40f), 2f);
 		e.fireSound = Parts.Sound("FireSound", e.transform);
-		Movement(e, GenericMovement.MovementType.Straight, 10f, 130f, 3f);
+		Movement(e, GenericMovement.MovementType.Straight, 10f, 130f, 5f);
 		return e;
 	}
 
 	static EnemySubmarineScript SubmarinePrefab()
 	{
-		EnemySubmarineScript e = Enemy<EnemySubmarineScript>("EnemySubmarine", Constants.EnemyType.VEHICLE, new Vector3(6f, 4f, 30f), 4f);
+		EnemySubmarineScript e = Enemy<EnemySubmarineScript>("EnemySubmarine", Constants.EnemyType.VEHICLE, new Vector3(6f, 4f, 30f), 2f);
 		e.fireSound = Parts.Sound("FireSound", e.transform);
-		Movement(e, GenericMovement.MovementType.Straight, 10f, 100f, 4f);
+		Movement(e, GenericMovement.MovementType.Straight, 10f, 100f, 6f);
 		return e;
 	}
 
 	// The boss of every fifth level.
 	static EnemyCarrierShip CarrierPrefab()
 	{
-		EnemyCarrierShip e = Enemy<EnemyCarrierShip>("EnemyCarrierShip", Constants.EnemyType.VEHICLE, new Vector3(30f, 20f, 120f), 5f);
+		EnemyCarrierShip e = Enemy<EnemyCarrierShip>("EnemyCarrierShip", Constants.EnemyType.VEHICLE, new Vector3(30f, 20f, 120f), 3f);
 		e.isBoss = true;
 		e.recycleDelay = 6f;
 		e.fireSound = Parts.Sound("FireSound", e.transform);
-		Movement(e, GenericMovement.MovementType.Straight, 8f, 180f, 2f);
+		Movement(e, GenericMovement.MovementType.Straight, 8f, 180f, 4f);
 		return e;
 	}
 
 	// Aircraft names contain "Air": torpedoes skip them.
 	static EnemyCopterScript CopterPrefab()
 	{
-		EnemyCopterScript e = Enemy<EnemyCopterScript>("AirCopter", Constants.EnemyType.VEHICLE, new Vector3(10f, 5f, 12f), 2f);
+		EnemyCopterScript e = Enemy<EnemyCopterScript>("AirCopter", Constants.EnemyType.VEHICLE, new Vector3(10f, 5f, 12f), 1f);
 		Head(e, new Vector3(0f, 0.5f, 3f), new Vector3(1.5f, 1.5f, 1.5f));
-		GenericMovement move = Movement(e, GenericMovement.MovementType.Helicopter_Circle, 18f, 70f, 2f);
+		GenericMovement move = Movement(e, GenericMovement.MovementType.Helicopter_Circle, 18f, 70f, 4f);
 		move.rotationSpeed = 5f;
 		return e;
 	}
 
 	static EnemySpitFireScript SpitFirePrefab()
 	{
-		EnemySpitFireScript e = Enemy<EnemySpitFireScript>("AirSpitfire", Constants.EnemyType.VEHICLE, new Vector3(12f, 4f, 12f), 3f);
+		EnemySpitFireScript e = Enemy<EnemySpitFireScript>("AirSpitfire", Constants.EnemyType.VEHICLE, new Vector3(12f, 4f, 12f), 1f);
 		e.particles = e.gameObject.AddComponent<ParticleEmitter>();
-		Plane(Movement(e, GenericMovement.MovementType.P_Straight, 40f, 0f, 1f));
+		Plane(Movement(e, GenericMovement.MovementType.P_Straight, 30f, 0f, 1f));
 		return e;
 	}
 
 	static EnemyF22Script F22Prefab()
 	{
-		EnemyF22Script e = Enemy<EnemyF22Script>("AirF22", Constants.EnemyType.VEHICLE, new Vector3(12f, 4f, 14f), 4f);
+		EnemyF22Script e = Enemy<EnemyF22Script>("AirF22", Constants.EnemyType.VEHICLE, new Vector3(12f, 4f, 14f), 1.5f);
 		e.particles = e.gameObject.AddComponent<ParticleEmitter>();
-		Plane(Movement(e, GenericMovement.MovementType.P_Straight, 55f, 0f, 1f));
+		Plane(Movement(e, GenericMovement.MovementType.P_Straight, 40f, 0f, 1f));
 		return e;
 	}
 
@@ -131,10 +131,10 @@ public partial class BattleShip
 	// fire animation ("State" 4) calls OnFired.
 	static EnemySoldierScript SoldierPrefab()
 	{
-		EnemySoldierScript e = Enemy<EnemySoldierScript>("EnemySoldier", Constants.EnemyType.PARATROOPER, new Vector3(1f, 2f, 1f), 1f);
+		EnemySoldierScript e = Enemy<EnemySoldierScript>("EnemySoldier", Constants.EnemyType.PARATROOPER, new Vector3(1.2f, 2.4f, 1.2f), 0.5f);
 		Transform t = e.transform;
 		e.recycleDelay = 2f;
-		e.fireRate = 1.5f;
+		e.fireRate = 2.5f;
 		e.animScript = e.gameObject.AddComponent<SoldierAnimScript>();
 		e.animScript.animator = e.gameObject.AddComponent<Animator>();
 		e.animScript.soldier = e;
@@ -142,7 +142,7 @@ public partial class BattleShip
 		e.parachute = Parts.Inactive("Parachute", t);
 		e.parachute.transform.localPosition = new Vector3(0f, 3f, 0f);
 		e.fireSound = Parts.Sound("FireSound", t);
-		Head(e, new Vector3(0f, 1.3f, 0f), new Vector3(0.6f, 0.6f, 0.6f));
+		Head(e, new Vector3(0f, 1.5f, 0f), new Vector3(0.6f, 0.6f, 0.6f));
 		return e;
 	}
 

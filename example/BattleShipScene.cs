@@ -2,9 +2,8 @@
 // shared/gaps/scenes-and-flows.md §3.4 says: the player and his camera at the origin, the HUD, the
 // spawn manager with its points and enemy prefabs, the powers, the first-level tutorial and the
 // result screen with the level map, store, top-up panel and top bar it leads to.
-// Roots are built inactive and switched on at the end, the Player first: the spawn manager's Awake
-// and every pooled enemy look the player up by tag.
-using System;
+// Roots are built inactive and switched on at the end; the Player is made first, as the spawn
+// manager's Awake and every pooled enemy look him up by tag.
 using UnityEngine;
 
 public static partial class Scenes
@@ -461,9 +460,9 @@ public partial class BattleShip
 		spawner.enemyCarrierShipPrefab = CarrierPrefab();
 		spawner.enemySoldierPrefab = SoldierPrefab();
 
-		// Paratroopers start at the dropper, above the sea ahead, and land on boats 60-70 units out.
+		// Paratroopers start at the dropper, above the sea ahead, and land on boats 65 units out.
 		Transform d = dropperRoot.transform;
-		d.position = new Vector3(0f, 70f, 90f);
+		d.position = new Vector3(0f, 40f, 80f);
 		dropper.spawnManager = spawner;
 		float[] angles = new float[] { -30f, -15f, 0f, 15f, 30f };
 		GameObject targets = Parts.Obj("DropTargets", d);
@@ -473,7 +472,7 @@ public partial class BattleShip
 		{
 			Vector3 p = Around(65f, 0f, angles[i]);
 			Parts.Obj("p" + (i + 1), targets.transform).transform.position = p;
-			Parts.Obj("p" + (i + 1), starts.transform).transform.position = new Vector3(p.x, 70f, p.z);
+			Parts.Obj("p" + (i + 1), starts.transform).transform.position = new Vector3(p.x, 40f, p.z);
 			Art("LandingBoat" + (i + 1), boats.transform).transform.position = p;
 		}
 		dropper.dropTargetPointParent = targets;

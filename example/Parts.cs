@@ -1,8 +1,8 @@
 // Scene parts built in code: the low-level builders and the parts that Menus and BattleShipScene share.
 //
-// Every builder here follows one rule: a part's root is returned INACTIVE, fully wired, so that no
-// Awake/OnEnable runs before the scene is complete. The scene then activates the roots that are
-// active in the scene (Parts.Activate), as Unity does when it loads a scene.
+// Every builder here follows one rule: a part's root is returned INACTIVE, fully wired; the scene
+// activates the roots that are active in it (Parts.Activate). Engine.LoadScene wakes the scripts
+// (Awake, OnEnable) only once the builder has returned, in creation order, as Unity loads a scene.
 //
 //   GameObject Obj(string name, Transform parent)                      plain object under parent (null = root)
 //   GameObject Obj(string name, Transform parent, params Type[] comps) the same, with components added in order
@@ -19,6 +19,7 @@
 //   Transform Prefabs()                                                the scene's inactive holder for prefab templates ("~Prefabs");
 //                                                                      a template under it is active itself, so Instantiate gives a live copy
 //   void Activate(params GameObject[] roots)                           SetActive(true) in that order
+//   List<string> OpenPanels() / void Forget()                          for the start: the open panels' names / a new run
 //
 // Shared parts (all roots inactive when returned; parent may be null):
 //   InAppScreenHandler TopUpPanel(Transform parent)                    top-up panel "TopUp" (BuyCash, BuyCoins, CoinsNN, CashNN, RemoveAds, CloseTopUp)
@@ -83,6 +84,14 @@ public static class Parts
 	public static GameObject Panel(string name, Transform parent)
 	{
 		return Panel(Inactive(name, parent));
+	}
+
+	/// <summary>
+	/// Drops the registered panels (a new run starts from an empty engine).
+	/// </summary>
+	public static void Forget()
+	{
+		panels.Clear();
 	}
 
 	/// <summary>

@@ -19,6 +19,7 @@ public class Runner
 	{
 		this.output = output;
 		Engine.Reset();
+		Parts.Forget();
 		PlayerPrefs.FilePath = prefsPath;
 		JavaSide.Register();
 		Engine.SceneBuilder = Scenes.Build;
@@ -82,6 +83,11 @@ public class Runner
 		case "type":
 			GUI.HostTypedText = arg;
 			Frames(1);
+			if (GUI.HostTypedText != null)
+			{
+				GUI.HostTypedText = null;
+				output.WriteLine("No text field on screen");
+			}
 			break;
 		case "show":
 			Show();

@@ -62,6 +62,10 @@ public class TopBarScript : MonoBehaviour {
 		if (isEnergyBarUpdating) {
 			updateEnergyBar();
 		}
+		// The store, however it was opened, leads back through this button.
+		if (store != null && store.gameObject.activeInHierarchy && !btnBack.activeSelf) {
+			btnBack.SetActive(true);
+		}
 		// The panel sets MENU when it closes; the screen it was opened from is put back.
 		if (isTopUpOpen && (topUpPanel == null || !topUpPanel.gameObject.activeInHierarchy)) {
 			isTopUpOpen = false;

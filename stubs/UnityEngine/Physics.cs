@@ -80,8 +80,14 @@ namespace UnityEngine {
 			get { return hitCollider; }
 		}
 
+		// As in Unity: the transform of the Rigidbody the collider belongs to, else the collider's own.
 		public Transform transform {
-			get { return hitCollider == null ? null : hitCollider.transform; }
+			get {
+				if (hitCollider == null)
+					return null;
+				Rigidbody body = hitCollider.AttachedRigidbody();
+				return body == null ? hitCollider.transform : body.transform;
+			}
 		}
 	}
 
