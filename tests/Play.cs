@@ -48,6 +48,31 @@ public class Play
 		}
 	}
 
+	// Plays in this process, for what only a test's own call may set (a paid purchase). Tests that
+	// do this share the game's static state: they go in the collection "In process".
+	public string RunHere(params string[] commands)
+	{
+		StringWriter output = new StringWriter();
+		TextWriter console = Console.Out;
+		Console.SetOut(output);
+		try
+		{
+			Runner runner = new Runner(PrefsFile, output);
+			foreach (string command in commands)
+			{
+				if (!runner.Execute(command))
+				{
+					break;
+				}
+			}
+		}
+		finally
+		{
+			Console.SetOut(console);
+		}
+		return output.ToString();
+	}
+
 	public string Prefs()
 	{
 		return File.ReadAllText(PrefsFile);
