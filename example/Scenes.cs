@@ -149,6 +149,8 @@ public static partial class Scenes
 		um.backgroundSprite = Parts.Sprite("Bubble", t);
 		um.usernameText = Parts.Text("User", t);
 		um.messageText = Parts.Text("Message", t);
+		// The bubble's font: about 40 characters reach UserMessage.rowLimit, so long messages wrap.
+		um.messageText.characterSize = 10f;
 		um.timeText = Parts.Text("Time", t);
 		Resources.Register(UserMessagePath, prefab);
 	}

@@ -108,6 +108,8 @@ public static class Methods {
 
 	public static void UpdateText(TextMesh text, string value) {
 		if (text != null) {
+			// A count still running on this text (one that started before the value changed) stops.
+			textAnimations[text] = ++textAnimationCounter;
 			text.text = value;
 		}
 	}

@@ -103,6 +103,9 @@ namespace UnityEngine {
 		}
 
 		public static void Reset() {
+			// The run ends as in Unity (OnDisable, OnDestroy), so scripts let go of static events (chat callbacks).
+			foreach (GameObject o in objects.ToArray())
+				DestroyNow(o);
 			// Forgotten objects are gone, as in a new process: they compare equal to null.
 			foreach (GameObject o in objects) {
 				foreach (Component c in o.components)
