@@ -75,6 +75,7 @@ public class LevelSelection : MonoBehaviour {
 		// The store is shown before play when getGameTutorialShowin is set; otherwise play starts
 		// directly through the store.
 		if (PreferenceManager.getGameTutorialShowin()) {
+			Constants.StoreFromMenu = Constants.LevelSwitchFromMenu;
 			topBar.btnBack.SetActive(true);
 			store.gameObject.SetActive(true);
 		}else{
