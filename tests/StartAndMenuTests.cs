@@ -134,13 +134,18 @@ public class StartAndMenuTests
 	}
 
 	[Fact]
-	public void OnceTheGameTutorialIsDoneALevelButtonOpensTheStoreFirst()
+	public void OnceTheGameTutorialIsDoneALevelButtonOpensTheStoreFirstAndTheBackKeyReturnsToTheMap()
 	{
 		string output = new Play(TutorialsDone).Run("wait 1", "tap Play", "tap Level1", "wait 2", "show");
 		Assert.Equal("Menus", Play.Value(output, "scene"));
 		Assert.Equal("STORE", Play.Value(output, "screen"));
 		Assert.Contains("Store", Play.Value(output, "open"));
 		Assert.Equal(100, Play.Number(output, "energy"));
+
+		output = new Play(TutorialsDone).Run("wait 1", "tap Play", "tap Level1", "key Escape", "show");
+		Assert.Equal("LEVELSELECT", Play.Value(output, "screen"));
+		Assert.Equal("LevelMap", Play.Value(output, "open"));
+		Assert.DoesNotContain("Exception", output);
 	}
 
 	[Fact]
