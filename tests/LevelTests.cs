@@ -95,7 +95,7 @@ public class LevelTests
 			"key Escape", "tap QuitYes", "wait 3", "show"));
 		Assert.Equal(new string[] { "PausePanel", "", "" }, Values(output, "open"));
 		// Nothing spawned in 30 s of pause; 8 s after resuming the first enemy is there.
-		Assert.Equal(1, Regex.Matches(output, "Nothing to aim at: enemy").Count);
+		Assert.Single(Regex.Matches(output, "Nothing to aim at: enemy"));
 		Assert.Contains("AdManager.ShowMopubInterstitial", output);
 		Assert.Equal("Menus", Play.Value(output, "scene"));
 	}

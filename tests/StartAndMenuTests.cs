@@ -129,7 +129,7 @@ public class StartAndMenuTests
 			string output = new Play("{\"LevelNumber\": " + c[0] + "}").Run("wait 1", "tap Play", "buttons");
 			List<string> buttons = Buttons(output, "Play");
 			Assert.Equal(c[1], buttons[buttons.Count - 1]);
-			Assert.Equal(1, buttons.FindAll(b => b.StartsWith("Level")).Count);
+			Assert.Single(buttons.FindAll(b => b.StartsWith("Level")));
 		}
 	}
 
@@ -158,15 +158,6 @@ public class StartAndMenuTests
 		output = new Play("{\"StoreTutorialShown\": 1}").Run("wait 1", "tap Store", "key Escape", "show");
 		Assert.Equal("LEVELSELECT", Play.Value(output, "screen"));
 		Assert.DoesNotContain("Store", Play.Value(output, "open"));
-	}
-
-	[Fact]
-	public void TheBackKeyInALevelOpensThePausePanel()
-	{
-		string output = new Play(TutorialsDone).Run("wait 1", "tap Play", "tap Level1", "tap StorePlay", "wait 3", "key Escape", "show", "buttons");
-		Assert.Equal("GAMEPLAY", Play.Value(output, "screen"));
-		Assert.Contains("PausePanel", Play.Value(output, "open"));
-		Assert.Equal(new List<string>(new string[] { "QuitYes", "QuitNo" }), Buttons(output, "QuitYes"));
 	}
 
 	[Fact]

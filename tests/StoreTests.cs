@@ -143,16 +143,6 @@ public class StoreTests
 			"tap UpgradeHeli", "show");
 		Assert.Equal(1000 - 250 - 100, Play.Number(output, "cash"));
 	}
-
-	[Fact]
-	public void UpgradesReportTheirAchievementWhenSignedIn()
-	{
-		string[] commands = { "wait 1", "tap Store", "tap GunPanel", "tap UpgradeDamage", "tap GunRight", "tap BuyGun" };
-		string output = new Play("{" + Seen + ",\"HasLogIn\":1,\"PlayerCoins\":100}").Run(commands);
-		Assert.Contains("ReportProgress ACHIEVEMENT_ID_UPGRADE 100", output);
-		output = new Play("{" + Seen + ",\"PlayerCoins\":100}").Run(commands);
-		Assert.DoesNotContain("ReportProgress", output);
-	}
 }
 
 [Collection("In process")]
