@@ -116,14 +116,6 @@ public partial class BattleShip
 		return sounds;
 	}
 
-	static GameObject Dialog(string name, Transform parent, GameObject target, string okName, string okMessage)
-	{
-		GameObject d = Parts.Panel(name, parent);
-		if (okName != null)
-			Parts.Button(okName, d.transform, target, okMessage);
-		return d;
-	}
-
 	// ---- the player: health, shield, game over ----
 
 	void BuildPlayer()
@@ -143,7 +135,6 @@ public partial class BattleShip
 		player.ShieldCyclone = Parts.Inactive("ShieldCyclone", t);
 		player.GreenShield = Parts.Inactive("GreenShield", t);
 		player.sharkMark = Parts.Inactive("SharkMark", t);
-		player.movTransform = Child("MoveTarget", t, Vector3.zero).transform;
 		player.GunsCheckPoint = new CheckPointGuns[0];
 		player.gameOverdelay = 2f;
 		player.completeSound = Parts.Sound("CompleteSound", t);
@@ -172,10 +163,6 @@ public partial class BattleShip
 		look.Player = playerRoot;
 		look.bulletPrefab = BulletPrefab();
 		look.bulletCastPoint = Child("BulletCastPoint", t, new Vector3(0f, 0f, 0.5f)).transform;
-		look.bulletCastPointLeft = Child("BulletCastPointLeft", t, new Vector3(-0.5f, 0f, 0.5f)).transform;
-		look.bulletCastPointRight = Child("BulletCastPointRight", t, new Vector3(0.5f, 0f, 0.5f)).transform;
-		look.bulletCastPointUp = Child("BulletCastPointUp", t, new Vector3(0f, 0.5f, 0.5f)).transform;
-		look.bulletCastPointDown = Child("BulletCastPointDown", t, new Vector3(0f, -0.5f, 0.5f)).transform;
 		look.firePoints = new Transform[] {
 			Child("FirePointLeft", t, new Vector3(-0.6f, -0.5f, 2f)).transform,
 			Child("FirePointRight", t, new Vector3(0.6f, -0.5f, 2f)).transform
@@ -238,8 +225,9 @@ public partial class BattleShip
 		look.hudAnim = hudAnimations;
 		hud.torpedoScript = h.AddComponent<TorpedoLauncher>();
 
-		GameObject hudCam = Parts.Obj("HudCamera", t, typeof(Camera), typeof(tk2dCamera));
-		hud.hudCamera = hudCam.GetComponent<tk2dCamera>();
+		GameObject hudCam = Parts.Obj("HudCamera", t);
+		hudCam.AddComponent<Camera>();
+		hud.hudCamera = hudCam.AddComponent<tk2dCamera>();
 
 		hud.player = player;
 		hud.plusBtnSound = Parts.Sound("PlusSound", t);
@@ -293,7 +281,6 @@ public partial class BattleShip
 		hud.headShot = Parts.Inactive("HeadShot", t);
 		hud.distaceShot = Parts.Inactive("DistanceShot", t);
 		hud.sharkBite = Parts.Inactive("SharkBite", t);
-		hud.gunReloadDialog = Parts.Panel("GunReloadDialog", t);
 		look.reloadText = Parts.Text("Reloading", t, "RELOADING").gameObject;
 		look.reloadText.SetActive(false);
 		player.hitSprite = Parts.Sprite("HitFlash", t);
@@ -302,11 +289,11 @@ public partial class BattleShip
 		player.bloodEffect.gameObject.SetActive(false);
 		player.BloodSplat = Parts.Obj("BloodSplatAnim", t).AddComponent<tk2dSpriteAnimator>();
 
-		hud.pausePanel = Dialog("PausePanel", t, h, "QuitYes", "onPauseYes");
+		hud.pausePanel = Parts.Dialog("PausePanel", t, h, "QuitYes", "onPauseYes");
 		Parts.Button("QuitNo", hud.pausePanel.transform, h, "onPauseNo");
-		hud.newUnityScreen = Dialog("NewUnitDialog", t, h, "NewUnitOk", "onNewUnityContinue");
+		hud.newUnityScreen = Parts.Dialog("NewUnitDialog", t, h, "NewUnitOk", "onNewUnityContinue");
 		hud.newUnitName = Parts.Text("NewUnitName", hud.newUnityScreen.transform);
-		hud.totalUnityScreen = Dialog("TotalUnitsDialog", t, h, "TotalUnitsOk", "onTotalUnityContinue");
+		hud.totalUnityScreen = Parts.Dialog("TotalUnitsDialog", t, h, "TotalUnitsOk", "onTotalUnityContinue");
 		hud.totalUnitCount = Parts.Text("TotalUnits", hud.totalUnityScreen.transform, "0");
 	}
 
@@ -324,16 +311,16 @@ public partial class BattleShip
 		tutorial.heliMove = heli;
 		tutorial.alarmSound = Parts.Sound("AlarmSound", t);
 		tutorial.bg = Parts.Inactive("TutorialBg", t);
-		tutorial.welcomeDialog = Dialog("TutorialStart", t, panel, "TutorialOk", "OnWelcomeContinuePressed");
-		tutorial.moveDialog = Dialog("TutorialMove", t, panel, "TutorialOk", "OnTouchContinuePressed");
-		tutorial.zoomPanel = Dialog("TutorialZoomIn", t, null, null, null);
-		tutorial.zoomOutPanel = Dialog("TutorialZoomOut", t, null, null, null);
+		tutorial.welcomeDialog = Parts.Dialog("TutorialStart", t, panel, "TutorialOk", "OnWelcomeContinuePressed");
+		tutorial.moveDialog = Parts.Dialog("TutorialMove", t, panel, "TutorialOk", "OnTouchContinuePressed");
+		tutorial.zoomPanel = Parts.Panel("TutorialZoomIn", t);
+		tutorial.zoomOutPanel = Parts.Panel("TutorialZoomOut", t);
 		// The shield and laser steps wait for the HUD button their arrow points at.
-		tutorial.instructionDialogue = Dialog("TutorialShield", t, null, null, null);
-		tutorial.missileDialog = Dialog("TutorialLaser", t, null, null, null);
-		tutorial.paratrooperDialog = Dialog("TutorialParatroopers", t, panel, "TutorialOk", "OnParaContinue");
-		tutorial.tutorialCompleteDialog = Dialog("TutorialDone", t, panel, "TutorialOk", "onTutorialContinuePressed");
-		tutorial.tutorial2Dialog = Dialog("TutorialTwo", t, panel, "TutorialOk", "onTutorial2DialogPressed");
+		tutorial.instructionDialogue = Parts.Panel("TutorialShield", t);
+		tutorial.missileDialog = Parts.Panel("TutorialLaser", t);
+		tutorial.paratrooperDialog = Parts.Dialog("TutorialParatroopers", t, panel, "TutorialOk", "OnParaContinue");
+		tutorial.tutorialCompleteDialog = Parts.Dialog("TutorialDone", t, panel, "TutorialOk", "onTutorialContinuePressed");
+		tutorial.tutorial2Dialog = Parts.Dialog("TutorialTwo", t, panel, "TutorialOk", "onTutorial2DialogPressed");
 		tutorial.instructionArrow = Parts.Inactive("ShieldArrow", t);
 		tutorial.missileArrow = Parts.Inactive("LaserArrow", t);
 		tutorial.zoomArrow = Parts.Inactive("ZoomArrow", t);
@@ -371,8 +358,6 @@ public partial class BattleShip
 		GameObject other = Parts.Obj("Results", t);
 		Transform o = other.transform;
 		result.OtherRoot = other;
-		result.StatsPanel = Parts.Obj("Stats", o);
-		result.RewardsPanel = Parts.Obj("Rewards", o);
 		result.WinText = Parts.Text("WinText", o, "LEVEL COMPLETE").gameObject;
 		result.FailText = Parts.Text("FailText", o, "LEVEL FAILED").gameObject;
 		result.FailText.SetActive(false);
@@ -389,8 +374,6 @@ public partial class BattleShip
 		result.CoinsText = Parts.Text("RewardCoins", o, "0");
 		result.CoinValueText = result.CoinsText.gameObject;
 		result.CoinImage = Parts.Sprite("CoinIcon", o).gameObject;
-		result.PlayerHealthText = Parts.Text("ResultHealth", o, "0");
-		result.PlayerHealthText.gameObject.SetActive(false);
 		result.btnContinue = Parts.Button("Next", o, r, "OnNext").gameObject;
 		result.btnRetry = Parts.Button("Retry", o, r, "OnRetry").gameObject;
 		result.btnRetry.SetActive(false);
@@ -422,9 +405,6 @@ public partial class BattleShip
 		bar.gameObject.SetActive(true);
 		NewStoreScript store = Parts.Store(t, bar);
 		LevelSelection map = Parts.LevelMap(t, bar, store);
-		map.LevelScript = result;
-		bar.store = store;
-		bar.levelSelection = map;
 		hud.store = store;
 		result.LevelSelectionPanel = map.gameObject;
 	}
@@ -438,7 +418,6 @@ public partial class BattleShip
 		s.tag = "SpawnManager";
 		spawner.levelCompleteOrBossShowDelay = 0.5f;
 		spawner.paratrooperDropper = dropper;
-		spawner.tutorialPoints = new GameObject[0];
 
 		// Ships and submarines come over the sea from 200-220 units ahead, copters lower and
 		// nearer, planes high and far; all face the player when they start moving.
@@ -528,7 +507,6 @@ public partial class BattleShip
 		a.position = new Vector3(0f, 80f, -250f);
 		AirStrikeScript strike = airStrikeRoot.AddComponent<AirStrikeScript>();
 		strike.player = playerRoot;
-		strike.jet = Art("Jet", a).gameObject;
 		strike.planes = new GameObject[4];
 		for (int i = 0; i < 4; i++)
 		{
@@ -538,7 +516,6 @@ public partial class BattleShip
 		strike.bombPrefab = AirStrikeBombPrefab();
 		strike.jetSound = Parts.Sound("JetSound", a);
 		strike.launchSound = Parts.Sound("LaunchSound", a);
-		hud.airstrike = strike;
 	}
 
 	// ---- level switching (one start position and one spawn manager, repeated for the 8 slots) ----
@@ -549,7 +526,6 @@ public partial class BattleShip
 		switcher.player = player;
 		switcher.hud = hud;
 		switcher.aim = hud.aim;
-		switcher.heliScript = heli;
 		switcher.levelEndAnimationTime = 10f;
 		switcher.levelStartingPositions = new Transform[8];
 		switcher.levelSpawnManagers = new EnemySpawnManager[8];

@@ -5,7 +5,6 @@
 // (Awake, OnEnable) only once the builder has returned, in creation order, as Unity loads a scene.
 //
 //   GameObject Obj(string name, Transform parent)                      plain object under parent (null = root)
-//   GameObject Obj(string name, Transform parent, params Type[] comps) the same, with components added in order
 //   GameObject Root(string name)                                       a scene root, inactive
 //   GameObject Inactive(string name, Transform parent)                 an object that starts inactive
 //   GameObject Panel(GameObject go) / Panel(string name, Transform parent)
@@ -13,6 +12,8 @@
 //   tk2dUIItem Button(string name, Transform parent, GameObject target, string clickMessage)
 //                                                                      a tk2dUIItem with a BoxCollider; the click message (may be null
 //                                                                      when the script subscribes to OnClick) goes to target
+//   GameObject Dialog(string name, Transform parent, GameObject target, string okName, string okMessage)
+//                                                                      a panel (starts inactive) with one button that sends okMessage to target
 //   TextMesh Text(string name, Transform parent) / Text(name, parent, string text)
 //   AudioSource Sound(string name, Transform parent)
 //   tk2dSprite Sprite(string name, Transform parent)
@@ -29,7 +30,6 @@
 //   NewStoreScript Store(Transform parent, TopBarScript topBar)        store "Store" with its StoreTutorial child; sets topBar.store
 //   LevelSelection LevelMap(Transform parent, TopBarScript topBar, NewStoreScript store)
 //                                                                      level map "LevelMap" (Level1..Level15); sets topBar.levelSelection
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -51,21 +51,9 @@ public static class Parts
 		return go;
 	}
 
-	public static GameObject Obj(string name, Transform parent, params Type[] components)
-	{
-		GameObject go = Obj(name, parent);
-		for (int i = 0; i < components.Length; i++)
-		{
-			go.AddComponent(components[i]);
-		}
-		return go;
-	}
-
 	public static GameObject Root(string name)
 	{
-		GameObject go = new GameObject(name);
-		go.SetActive(false);
-		return go;
+		return Inactive(name, null);
 	}
 
 	public static GameObject Inactive(string name, Transform parent)
@@ -118,6 +106,13 @@ public static class Parts
 		if (clickMessage != null)
 			item.SendMessageOnClickMethodName = clickMessage;
 		return item;
+	}
+
+	public static GameObject Dialog(string name, Transform parent, GameObject target, string okName, string okMessage)
+	{
+		GameObject d = Panel(name, parent);
+		Button(okName, d.transform, target, okMessage);
+		return d;
 	}
 
 	public static TextMesh Text(string name, Transform parent)
@@ -274,11 +269,11 @@ public static class Parts
 		s.btnGunLeft.gameObject.SetActive(false);
 		s.btnGunRight = Button("GunRight", g, root, null);
 		s.txtGunTitle = Text("GunTitle", g, STATCONSTANTS.gunNames[0]);
-		s.GunsModelParent = Obj("GunModels", g);
+		Transform models = Obj("GunModels", g).transform;
 		s.GunsModelArray = new GameObject[8];
 		for (int i = 0; i < 8; i++)
 		{
-			s.GunsModelArray[i] = Obj("GunModel" + (i + 1), s.GunsModelParent.transform);
+			s.GunsModelArray[i] = Obj("GunModel" + (i + 1), models);
 			if (i > 0)
 				s.GunsModelArray[i].SetActive(false);
 		}
@@ -297,11 +292,6 @@ public static class Parts
 		s.txtGunPrice = Text("GunPrice", s.GunBuyPanel.transform);
 		s.fullyUpgradedDamage = Inactive("DamageFull", g);
 		s.fullyUpgradedCapacity = Inactive("CapacityFull", g);
-		s.fullyUpgradedStability = Inactive("StabilityFull", g);
-		s.gunUpgradeBarSprite = Obj("GunUpgradeBar", g);
-		s.gunDamageBar = Obj("DamageBar", g);
-		s.gunCapacityBar = Obj("CapacityBar", g);
-		s.gunCapacity = Text("GunCapacity", g);
 
 		// Helicopter panel: health (cash) and volt (coins).
 		s.panelShipUpgrade = Panel("StoreHeli", t);
@@ -313,14 +303,12 @@ public static class Parts
 		s.txtCurrentHealth = Text("CurrentHeli", h, "0");
 		s.txtNextHealth = Text("NextHeli", h);
 		s.txtHealthUpgradeCost = Text("HeliCost", h);
-		s.txtHealthLvl = Text("HealthLevel", h);
-		s.shipStabilityBar = Obj("StabilityBar", h);
 		s.VoltHealthSprite = Sprite("HeliIcon", h);
 
 		// Special panel: shield, air strike, laser (coins).
 		s.panelSpecialUpgrade = Panel("StoreSpecial", t);
 		Transform sp = s.panelSpecialUpgrade.transform;
-		GameObject shieldTab = Button("ShieldTab", sp, root, "OnShieldPressed").gameObject;
+		Button("ShieldTab", sp, root, "OnShieldPressed");
 		GameObject airTab = Button("AirStrikeTab", sp, root, "OnAirStrikePressed").gameObject;
 		GameObject laserTab = Button("LaserTab", sp, root, "OnLaserPressed").gameObject;
 		s.btnShieldUpgrade = Button("UpgradeSpecial", sp, root, "onShieldUpgradePressed");
@@ -328,7 +316,6 @@ public static class Parts
 		s.txtCurrentSpecial = Text("CurrentSpecial", sp, "0");
 		s.txtNextSpecial = Text("NextSpecial", sp);
 		s.txtSpecialUpgradeCost = Text("SpecialCost", sp);
-		s.txtShieldLvl = Text("ShieldLevel", sp);
 
 		// Dialogs.
 		s.EnergyWarningDialog = Panel("EnergyDialog", t);
@@ -344,13 +331,13 @@ public static class Parts
 		StoreTutorial st2 = tut.AddComponent<StoreTutorial>();
 		Transform tt = tut.transform;
 		st2.bg = Inactive("TutorialBg", tt);
-		st2.welcomeDialog = TutorialDialog("TutorialWelcome", tt, tut, "OnWelcomeContinuePressed");
-		st2.upgradeGunDialog = TutorialDialog("TutorialUpgradeGun", tt, tut, "OnUpgradeGunContinuePressed");
-		st2.upgradeGunDetailsDialog = TutorialDialog("TutorialGunDetails", tt, tut, null);
-		st2.upgradeGunSuccessDialog = TutorialDialog("TutorialGunUpgraded", tt, tut, "OnGunUpgradeSuccessContinue");
-		st2.upgradeShieldDetailDialog = TutorialDialog("TutorialShieldDetails", tt, tut, "OnUpgradeShieldContinuePressed");
-		st2.upgradeShieldSuccessDialog = TutorialDialog("TutorialShieldUpgraded", tt, tut, "OnShieldUpgradeSuccessContinue");
-		st2.tutorialCompleteDialog = TutorialDialog("TutorialComplete", tt, tut, "OnCompleteTutorialContinue");
+		st2.welcomeDialog = Dialog("TutorialWelcome", tt, tut, "TutorialOk", "OnWelcomeContinuePressed");
+		st2.upgradeGunDialog = Dialog("TutorialUpgradeGun", tt, tut, "TutorialOk", "OnUpgradeGunContinuePressed");
+		st2.upgradeGunDetailsDialog = Panel("TutorialGunDetails", tt);
+		st2.upgradeGunSuccessDialog = Dialog("TutorialGunUpgraded", tt, tut, "TutorialOk", "OnGunUpgradeSuccessContinue");
+		st2.upgradeShieldDetailDialog = Dialog("TutorialShieldDetails", tt, tut, "TutorialOk", "OnUpgradeShieldContinuePressed");
+		st2.upgradeShieldSuccessDialog = Dialog("TutorialShieldUpgraded", tt, tut, "TutorialOk", "OnShieldUpgradeSuccessContinue");
+		st2.tutorialCompleteDialog = Dialog("TutorialComplete", tt, tut, "TutorialOk", "OnCompleteTutorialContinue");
 		st2.upgradeGunArrow = Obj("UpgradeGunArrow", tt);
 		st2.upgradeShieldArrow = Inactive("UpgradeShieldArrow", tt);
 		st2.gunPanelArrow = Inactive("GunPanelArrow", tt);
@@ -372,14 +359,6 @@ public static class Parts
 		st2.BtnSpecialPanel = s.btnSpecialupgrade;
 		st2.btnHealthUpgrade = s.btnHealthandVoltUpgrade.gameObject;
 		return s;
-	}
-
-	static GameObject TutorialDialog(string name, Transform parent, GameObject target, string okMessage)
-	{
-		GameObject d = Panel(name, parent);
-		if (okMessage != null)
-			Button("TutorialOk", d.transform, target, okMessage);
-		return d;
 	}
 
 	// ---- level map ----

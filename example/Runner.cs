@@ -139,7 +139,7 @@ public class Runner
 		for (int i = 0; i < all.Count; i++)
 		{
 			GameObject go = all[i];
-			if (go == null || !go.activeInHierarchy)
+			if (!go.activeInHierarchy)
 				continue;
 			if (name != null && go.name != name)
 				continue;
@@ -260,7 +260,7 @@ public class Runner
 			List<GameObject> all = Engine.AllObjects();
 			for (int i = 0; i < all.Count; i++)
 			{
-				if (all[i] != null && all[i].activeInHierarchy && all[i].name.Contains(name) && !Under(all[i].transform, eye))
+				if (all[i].activeInHierarchy && all[i].name.Contains(name) && !Under(all[i].transform, eye))
 					candidates.Add(all[i]);
 			}
 		}
@@ -339,7 +339,7 @@ public class Runner
 		for (int i = 0; i < all.Count; i++)
 		{
 			GameObject go = all[i];
-			if (go == null || !go.activeInHierarchy || go.name.StartsWith("~"))
+			if (!go.activeInHierarchy || go.name.StartsWith("~"))
 				continue;
 			TextMesh text = go.GetComponent<TextMesh>();
 			if (text == null || string.IsNullOrEmpty(text.text))

@@ -55,7 +55,7 @@ public static partial class Scenes
 		tapjoy.AddComponent<CustomTapJoyScript>();
 		GameObject chat = Parts.Root("ChatInitilizer");
 		chat.AddComponent<ChatInitilizer>();
-		UserMessagePrefab(true);
+		UserMessagePrefab();
 
 		Parts.Activate(gameState, inApp, fuel, upsight, tapjoy, chat);
 	}
@@ -112,8 +112,6 @@ public static partial class Scenes
 	/// </summary>
 	public static void ChatUI()
 	{
-		UserMessagePrefab(false);
-
 		GameObject root = Parts.Root("ChatUI");
 		root.transform.position = Parts.UiPosition;
 		Transform t = root.transform;
@@ -135,12 +133,10 @@ public static partial class Scenes
 	}
 
 	/// <summary>
-	/// The chat bubble prefab, kept for the whole run and registered with Resources.
+	/// The chat bubble prefab, built at boot, kept for the whole run and registered with Resources.
 	/// </summary>
-	static void UserMessagePrefab(bool fresh)
+	static void UserMessagePrefab()
 	{
-		if (!fresh && Resources.Load(UserMessagePath, typeof(GameObject)) != null)
-			return;
 		GameObject holder = Parts.Root("~ChatResources");
 		UnityEngine.Object.DontDestroyOnLoad(holder);
 		GameObject prefab = Parts.Obj("UserMessage", holder.transform);

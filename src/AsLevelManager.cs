@@ -107,8 +107,7 @@ public class AsLevelManager {
 	}
 
 	public float getEnemyHealth(int id) {
-		float baseHealth = (id >= 0 && id < BASE_HEALTH.Length) ? BASE_HEALTH[id] : BASE_HEALTH[0];
-		return baseHealth * healthScale();
+		return BASE_HEALTH[id] * healthScale();
 	}
 
 	public float getBossHealth() {

@@ -8,21 +8,17 @@ using System.Collections;
 /// </summary>
 public class Canon : MonoBehaviour {
 
-	// The enemy this gun belongs to; when empty, the EnemyScript on this object or its parent.
-	public EnemyScript enemy;
 	// Seconds between shots of continuous fire.
 	public float fireRate = 2f;
 	// Shots in one plane pass, and the seconds between them.
 	public int planeShots = 3;
 	public float planeShotInterval = 0.3f;
 
+	// The enemy this gun is on.
+	EnemyScript enemy;
+
 	void Awake() {
-		if (enemy == null) {
-			enemy = GetComponent<EnemyScript>();
-		}
-		if (enemy == null && transform.parent != null) {
-			enemy = transform.parent.GetComponent<EnemyScript>();
-		}
+		enemy = GetComponent<EnemyScript>();
 	}
 
 	/// <summary>
@@ -30,16 +26,12 @@ public class Canon : MonoBehaviour {
 	/// </summary>
 	public void setFire(Transform shooter) {
 		stopCPUFire();
-		if (gameObject.activeInHierarchy) {
-			StartCoroutine("cpuFireRoutine");
-		}
+		StartCoroutine("cpuFireRoutine");
 	}
 
 	public void startPlaneFire() {
 		stopPlaneFire();
-		if (gameObject.activeInHierarchy) {
-			StartCoroutine("planeFireRoutine");
-		}
+		StartCoroutine("planeFireRoutine");
 	}
 
 	public void stopPlaneFire() {
@@ -71,7 +63,7 @@ public class Canon : MonoBehaviour {
 
 	// A dead enemy's gun is silent even if no stop reached it.
 	void fireOnce() {
-		if (enemy == null || enemy.health <= 0f || !enemy.gameObject.activeInHierarchy) {
+		if (enemy.health <= 0f) {
 			return;
 		}
 		enemy.OnGunFired();

@@ -62,7 +62,6 @@ public class EnergyHandler : SingeltonBase<EnergyHandler> {
 		for (long i = 0; i < minutes && GameEnergyManager.GetInstance().getCurrentEnergy() < Energy.FULL_ENERGY; i++) {
 			GameEnergyManager.GetInstance().EnergyIncrement();
 		}
-		energy = Energy.GetInstance();
 		energy.CurrentEnergy = Mathf.Min(energy.CurrentEnergy, Energy.FULL_ENERGY);
 		energy.LastTimeStampTicks = stamp;
 		Energy.Save();

@@ -14,11 +14,9 @@ public class FireEffectParticleScript : MonoBehaviour {
 
 	public void fire(Vector3 eulerAngles, int materialId) {
 		transform.eulerAngles = eulerAngles;
-		if (variants != null && variants.Length > 0) {
-			int shown = Mathf.Clamp(materialId, 0, variants.Length - 1);
-			for (int i = 0; i < variants.Length; i++) {
-				variants[i].SetActive(i == shown);
-			}
+		int shown = Mathf.Clamp(materialId, 0, variants.Length - 1);
+		for (int i = 0; i < variants.Length; i++) {
+			variants[i].SetActive(i == shown);
 		}
 		Methods.playParticles(effect, true);
 		StopCoroutine("recycleRoutine");

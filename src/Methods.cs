@@ -159,14 +159,11 @@ public static class Methods {
 	}
 
 	/// <summary>
-	/// The HUD of the current scene (tag Hud), looked up on each call.
+	/// The HUD of the current scene (tag Hud), looked up on each call; null where there is none.
 	/// </summary>
 	public static HudScript getHud() {
 		GameObject hud = GameObject.FindGameObjectWithTag("Hud");
-		if (hud != null) {
-			return hud.GetComponent<HudScript>();
-		}
-		return Object.FindObjectOfType(typeof(HudScript)) as HudScript;
+		return hud != null ? hud.GetComponent<HudScript>() : null;
 	}
 
 	/// <summary>

@@ -8,7 +8,7 @@ using UnityEngine;
 public class PowerArtillery : MonoBehaviour {
 
 	public ArtilleryFire shellPrefab;
-	// Where the shells leave from; this object when empty.
+	// Where the shells leave from.
 	public Transform firePoint;
 	public int shellsPerStrike = 3;
 	// Sideways distance between the shells of a salvo.
@@ -23,10 +23,9 @@ public class PowerArtillery : MonoBehaviour {
 	/// </summary>
 	public void fireartillary() {
 		Constants.AIRSTRIKE_DAMAGE = 20 + PreferenceManager.getAirStrikeLevel() * 5;
-		Transform from = firePoint != null ? firePoint : transform;
 		for (int i = 0; i < shellsPerStrike; i++) {
 			float offset = (i - (shellsPerStrike - 1) / 2f) * shellSpacing;
-			ArtilleryFire shell = ObjectPool.Spawn<ArtilleryFire>(shellPrefab, from.position + from.right * offset, from.rotation);
+			ArtilleryFire shell = ObjectPool.Spawn<ArtilleryFire>(shellPrefab, firePoint.position + firePoint.right * offset, firePoint.rotation);
 			shell.onSpawn();
 			shell.FireAttillery();
 		}

@@ -41,11 +41,6 @@ public static class PreferenceManager {
 		setInt(key, value ? 1 : 0);
 	}
 
-	// Per-gun tables are indexed by the one-based gun id.
-	static float gunValue(float[] table, int id) {
-		return (id >= 1 && id <= table.Length) ? table[id - 1] : 0f;
-	}
-
 	#region Progress
 
 	public static int getLevelNumber() {
@@ -144,7 +139,7 @@ public static class PreferenceManager {
 	}
 
 	public static float getGunDamage(int id) {
-		return getFloat("GunDamage" + id, gunValue(STATCONSTANTS.GunMinDamage, id));
+		return getFloat("GunDamage" + id, STATCONSTANTS.GunMinDamage[id - 1]);
 	}
 
 	public static void upgradeGunDamage(int id, float amount) {
@@ -163,8 +158,7 @@ public static class PreferenceManager {
 	}
 
 	public static int getGunCapacity(int id) {
-		int defaultCapacity = (id >= 1 && id <= STATCONSTANTS.GunMinCapacity.Length) ? STATCONSTANTS.GunMinCapacity[id - 1] : 0;
-		return getInt("GunCapacity" + id, defaultCapacity);
+		return getInt("GunCapacity" + id, STATCONSTANTS.GunMinCapacity[id - 1]);
 	}
 
 	static float getReloadTime(int n) {

@@ -20,7 +20,7 @@ public class RateUsScript : MonoBehaviour {
 		}
 	}
 
-	public void onRateUsPressed() {
+	void onRateUsPressed() {
 		PreferenceManager.HasRatedUs = true;
 		Debug.Log("Rate us: opening the game's store page");
 		gameObject.SetActive(false);

@@ -11,7 +11,6 @@ public class SoldierAnimScript : MonoBehaviour {
 	const int FIRE_STATE = 4;
 
 	public Animator animator;
-	// When empty, the EnemySoldierScript on this object or its parent.
 	public EnemySoldierScript soldier;
 
 	int lastState;
@@ -20,32 +19,22 @@ public class SoldierAnimScript : MonoBehaviour {
 		get { return lastState; }
 	}
 
-	void Awake() {
-		if (soldier == null) {
-			soldier = GetComponent<EnemySoldierScript>();
-		}
-		if (soldier == null && transform.parent != null) {
-			soldier = transform.parent.GetComponent<EnemySoldierScript>();
-		}
-	}
-
 	public void setAnimState(int state) {
 		lastState = state;
 		if (animator != null) {
 			animator.SetInteger("State", state);
 		}
 		StopCoroutine("fireRoutine");
-		if (state == FIRE_STATE && soldier != null && gameObject.activeInHierarchy) {
+		if (state == FIRE_STATE && gameObject.activeInHierarchy) {
 			StartCoroutine("fireRoutine");
 		}
 	}
 
+	// Runs until the next state change stops it.
 	IEnumerator fireRoutine() {
-		while (lastState == FIRE_STATE) {
-			yield return new WaitForSeconds(soldier.fireRate > 0f ? soldier.fireRate : 1f);
-			if (lastState == FIRE_STATE && soldier != null) {
-				soldier.SendMessage("OnFired");
-			}
+		while (true) {
+			yield return new WaitForSeconds(soldier.fireRate);
+			soldier.SendMessage("OnFired");
 		}
 	}
 }

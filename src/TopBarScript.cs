@@ -32,30 +32,16 @@ public class TopBarScript : MonoBehaviour {
 	bool isTopUpOpen;
 
 	void OnEnable() {
-		tk2dUIItem back = btnBack != null ? btnBack.GetComponent<tk2dUIItem>() : null;
-		if (back != null) {
-			back.OnClick += onBackClicked;
-		}
-		if (btnAddCash != null) {
-			btnAddCash.OnClick += onAddCashClicked;
-		}
-		if (btnAddCoins != null) {
-			btnAddCoins.OnClick += onAddCoinsClicked;
-		}
+		btnBack.GetComponent<tk2dUIItem>().OnClick += onBackClicked;
+		btnAddCash.OnClick += onAddCashClicked;
+		btnAddCoins.OnClick += onAddCoinsClicked;
 		updateBars();
 	}
 
 	void OnDisable() {
-		tk2dUIItem back = btnBack != null ? btnBack.GetComponent<tk2dUIItem>() : null;
-		if (back != null) {
-			back.OnClick -= onBackClicked;
-		}
-		if (btnAddCash != null) {
-			btnAddCash.OnClick -= onAddCashClicked;
-		}
-		if (btnAddCoins != null) {
-			btnAddCoins.OnClick -= onAddCoinsClicked;
-		}
+		btnBack.GetComponent<tk2dUIItem>().OnClick -= onBackClicked;
+		btnAddCash.OnClick -= onAddCashClicked;
+		btnAddCoins.OnClick -= onAddCoinsClicked;
 	}
 
 	void Update() {
@@ -63,11 +49,11 @@ public class TopBarScript : MonoBehaviour {
 			updateEnergyBar();
 		}
 		// The store, however it was opened, leads back through this button.
-		if (store != null && store.gameObject.activeInHierarchy && !btnBack.activeSelf) {
+		if (store.gameObject.activeInHierarchy && !btnBack.activeSelf) {
 			btnBack.SetActive(true);
 		}
 		// The panel sets MENU when it closes; the screen it was opened from is put back.
-		if (isTopUpOpen && (topUpPanel == null || !topUpPanel.gameObject.activeInHierarchy)) {
+		if (isTopUpOpen && !topUpPanel.gameObject.activeInHierarchy) {
 			isTopUpOpen = false;
 			Constants.Current_Scene = Constants.beforePlusScene;
 			updateCashAndGems();
@@ -111,9 +97,6 @@ public class TopBarScript : MonoBehaviour {
 	}
 
 	void openTopUp(bool cash) {
-		if (topUpPanel == null) {
-			return;
-		}
 		topUpPanel.gameObject.SetActive(true);
 		if (cash) {
 			topUpPanel.OnBuyCashClicked();
@@ -152,34 +135,24 @@ public class TopBarScript : MonoBehaviour {
 		switch (Constants.Current_Scene) {
 		case Constants.Android_Scene.STORE_CASHGEM_PANEL:
 		case Constants.Android_Scene.STORE_CASHGEM_BUY:
-			if (topUpPanel != null) {
-				topUpPanel.OnClosePressed();
-			}
+			topUpPanel.OnClosePressed();
 			break;
 		case Constants.Android_Scene.STORE_GUNUPGRADE:
 		case Constants.Android_Scene.STORE_SHIPUPGRADE:
 		case Constants.Android_Scene.STORE_SPECIALUPGRADE:
-			if (store != null) {
-				store.panelGunUpgrade.SetActive(false);
-				store.panelShipUpgrade.SetActive(false);
-				store.panelSpecialUpgrade.SetActive(false);
-				store.panelMain.SetActive(true);
-			}
+			store.panelGunUpgrade.SetActive(false);
+			store.panelShipUpgrade.SetActive(false);
+			store.panelSpecialUpgrade.SetActive(false);
+			store.panelMain.SetActive(true);
 			Constants.Current_Scene = Constants.Android_Scene.STORE;
 			break;
 		case Constants.Android_Scene.STORE:
-			if (store != null) {
-				store.gameObject.SetActive(false);
-			}
-			if (levelSelection != null) {
-				levelSelection.gameObject.SetActive(true);
-			}
+			store.gameObject.SetActive(false);
+			levelSelection.gameObject.SetActive(true);
 			Constants.Current_Scene = Constants.Android_Scene.LEVELSELECT;
 			break;
 		case Constants.Android_Scene.LEVELSELECT:
-			if (levelSelection != null) {
-				levelSelection.onBack();
-			}
+			levelSelection.onBack();
 			Constants.Current_Scene = Constants.Android_Scene.MENU;
 			if (mainMenu != null) {
 				btnBack.SetActive(false);

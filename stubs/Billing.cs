@@ -9,11 +9,10 @@ namespace Prime31
 	public class GooglePurchase
 	{
 		public string productId;
-		public string orderId;
 
 		public override string ToString()
 		{
-			return "<GooglePurchase> productId: " + productId + ", orderId: " + orderId;
+			return "<GooglePurchase> productId: " + productId;
 		}
 	}
 
@@ -32,9 +31,6 @@ namespace Prime31
 
 	public class GoogleIABManager
 	{
-		// The Play Store service answers after a quarter of a second (real time).
-		const float Delay = 0.25f;
-
 		public static event Action billingSupportedEvent;
 		public static event Action<string> billingNotSupportedEvent;
 		public static event Action<List<GooglePurchase>, List<GoogleSkuInfo>> queryInventorySucceededEvent;
@@ -45,9 +41,15 @@ namespace Prime31
 		public static event Action<GooglePurchase> consumePurchaseSucceededEvent;
 		public static event Action<string> consumePurchaseFailedEvent;
 
+		// The Play Store service answers after a quarter of a second (real time).
+		static void Later(Action call)
+		{
+			LaterFrame.Post("~GoogleIABManager", 0.25f, call);
+		}
+
 		internal static void BillingSupported()
 		{
-			LaterFrame.Post("~GoogleIABManager", Delay, delegate {
+			Later(delegate {
 				if (billingSupportedEvent != null)
 					billingSupportedEvent();
 			});
@@ -55,7 +57,7 @@ namespace Prime31
 
 		internal static void QueryInventorySucceeded(List<GooglePurchase> purchases, List<GoogleSkuInfo> skus)
 		{
-			LaterFrame.Post("~GoogleIABManager", Delay, delegate {
+			Later(delegate {
 				if (queryInventorySucceededEvent != null)
 					queryInventorySucceededEvent(purchases, skus);
 			});
@@ -64,7 +66,7 @@ namespace Prime31
 		internal static void PurchaseSucceeded(GooglePurchase purchase)
 		{
 			string json = JsonConvert.SerializeObject(purchase);
-			LaterFrame.Post("~GoogleIABManager", Delay, delegate {
+			Later(delegate {
 				if (purchaseCompleteAwaitingVerificationEvent != null)
 					purchaseCompleteAwaitingVerificationEvent(json, "");
 				if (purchaseSucceededEvent != null)
@@ -74,7 +76,7 @@ namespace Prime31
 
 		internal static void PurchaseFailed(string error, int errorCode)
 		{
-			LaterFrame.Post("~GoogleIABManager", Delay, delegate {
+			Later(delegate {
 				if (purchaseFailedEvent != null)
 					purchaseFailedEvent(error, errorCode);
 			});
@@ -82,7 +84,7 @@ namespace Prime31
 
 		internal static void ConsumeSucceeded(GooglePurchase purchase)
 		{
-			LaterFrame.Post("~GoogleIABManager", Delay, delegate {
+			Later(delegate {
 				if (consumePurchaseSucceededEvent != null)
 					consumePurchaseSucceededEvent(purchase);
 			});
@@ -90,7 +92,7 @@ namespace Prime31
 
 		internal static void ConsumeFailed(string error)
 		{
-			LaterFrame.Post("~GoogleIABManager", Delay, delegate {
+			Later(delegate {
 				if (consumePurchaseFailedEvent != null)
 					consumePurchaseFailedEvent(error);
 			});
@@ -101,7 +103,6 @@ namespace Prime31
 	{
 		static List<string> owned = new List<string>();
 		static List<string> paid = new List<string>();
-		static int orders;
 
 		// Test hook: queryInventory reports this sku as owned (until it is consumed).
 		public static void TestAddOwned(string sku)
@@ -119,7 +120,6 @@ namespace Prime31
 		{
 			GooglePurchase purchase = new GooglePurchase();
 			purchase.productId = sku;
-			purchase.orderId = "test-order-" + (++orders);
 			return purchase;
 		}
 

@@ -7,15 +7,9 @@ namespace GooglePlayGames
 {
 	public class PlayGamesPlatform : ISocialPlatform
 	{
-		static bool debugLogEnabled;
+		public static bool DebugLogEnabled;
 
 		PlayGamesLocalUser user = new PlayGamesLocalUser();
-
-		public static bool DebugLogEnabled
-		{
-			get { return debugLogEnabled; }
-			set { debugLogEnabled = value; }
-		}
 
 		// Called once at each start of the game: no one is signed in yet.
 		public static PlayGamesPlatform Activate()

@@ -8,12 +8,10 @@ public class tk2dUIItem : MonoBehaviour
 	public string SendMessageOnDownMethodName = "";
 	public string SendMessageOnUpMethodName = "";
 	public string SendMessageOnClickMethodName = "";
-	public string SendMessageOnReleaseMethodName = "";
 
 	public event Action OnDown;
 	public event Action OnUp;
 	public event Action OnClick;
-	public event Action OnRelease;
 
 	// A tap reaches the item only while it is active and its collider is enabled.
 	public bool HostCanTap()
@@ -37,9 +35,6 @@ public class tk2dUIItem : MonoBehaviour
 		if (OnClick != null)
 			OnClick();
 		DoSendMessage(SendMessageOnClickMethodName);
-		if (OnRelease != null)
-			OnRelease();
-		DoSendMessage(SendMessageOnReleaseMethodName);
 	}
 
 	void DoSendMessage(string methodName)
@@ -49,31 +44,23 @@ public class tk2dUIItem : MonoBehaviour
 	}
 }
 
+// Art is not drawn here: a sprite change has nothing to show.
 public class tk2dSprite : MonoBehaviour
 {
-	public int spriteId;
-	public string spriteName = "";
-
 	public void SetSprite(int newSpriteId)
 	{
-		spriteId = newSpriteId;
-		spriteName = "";
 	}
 
 	public bool SetSprite(string newSpriteName)
 	{
-		spriteName = newSpriteName;
 		return true;
 	}
 }
 
 public class tk2dSpriteAnimator : MonoBehaviour
 {
-	public bool Playing;
-
 	public void Play()
 	{
-		Playing = true;
 	}
 }
 
@@ -84,23 +71,12 @@ public class tk2dCameraSettings
 
 public class tk2dCamera : MonoBehaviour
 {
-	tk2dCameraSettings cameraSettings = new tk2dCameraSettings();
-	float zoomFactor = 1f;
+	public tk2dCameraSettings CameraSettings = new tk2dCameraSettings();
+	public float ZoomFactor = 1f;
 
 	public Vector2 TargetResolution
 	{
 		get { return new Vector2(Screen.width, Screen.height); }
-	}
-
-	public tk2dCameraSettings CameraSettings
-	{
-		get { return cameraSettings; }
-	}
-
-	public float ZoomFactor
-	{
-		get { return zoomFactor; }
-		set { zoomFactor = value; }
 	}
 
 	public void UpdateCameraMatrix()
@@ -112,8 +88,8 @@ public class tk2dCamera : MonoBehaviour
 	{
 		get
 		{
-			float w = Screen.width / cameraSettings.orthographicPixelsPerMeter / zoomFactor;
-			float h = Screen.height / cameraSettings.orthographicPixelsPerMeter / zoomFactor;
+			float w = Screen.width / CameraSettings.orthographicPixelsPerMeter / ZoomFactor;
+			float h = Screen.height / CameraSettings.orthographicPixelsPerMeter / ZoomFactor;
 			return new Rect(-w / 2f, -h / 2f, w, h);
 		}
 	}
@@ -122,26 +98,14 @@ public class tk2dCamera : MonoBehaviour
 public class tk2dUIScrollableArea : MonoBehaviour
 {
 	public GameObject contentContainer;
-	float scrollValue;
-	float contentLength;
-
-	public float Value
-	{
-		get { return scrollValue; }
-		set { scrollValue = Mathf.Clamp(value, 0f, 1f); }
-	}
-
-	public float ContentLength
-	{
-		get { return contentLength; }
-		set { contentLength = value; }
-	}
+	public float Value;
+	public float ContentLength;
 
 	// The height spanned by the content's children (their local y), or the set length if there is no content.
 	public float MeasureContentLength()
 	{
 		if (contentContainer == null || contentContainer.transform.childCount == 0)
-			return contentLength;
+			return ContentLength;
 		float top = float.MinValue, bottom = float.MaxValue;
 		foreach (Transform child in contentContainer.transform)
 		{

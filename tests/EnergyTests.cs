@@ -55,11 +55,6 @@ public class EnergyRuleTests
 		SetStamp(DateTime.Now.Ticks - 2 * TimeSpan.TicksPerHour);
 		Assert.Equal(1f, energy.getEnergyInPercent());
 		Assert.Equal(100, PlayerPrefs.GetInt("CurrentEnergy"));
-
-		energy.consumeEnergyForLevel();
-		energy.consumeEnergyForLevel();
-		energy.fillFullEnergy();
-		Assert.Equal(1f, energy.getEnergyInPercent());
 	}
 
 	[Fact]

@@ -54,7 +54,8 @@ public class LevelTests
 	[Fact]
 	public void ALevelIsWonByShootingEveryEnemy()
 	{
-		string output = new Play(Level2).Run(Commands(Start, "show", ShootEveryEnemy(), "show"));
+		// The back key on the result screen does nothing.
+		string output = new Play(Level2).Run(Commands(Start, "show", ShootEveryEnemy(), "key Escape", "show"));
 		Assert.Equal("BattleShipScene", First(output, "scene"));
 		Assert.Equal("TotalUnitsDialog", First(output, "open"));
 		int enemies = int.Parse(First(output, "enemies"));
@@ -63,9 +64,11 @@ public class LevelTests
 		Assert.Equal("Level:2", First(output, "text Level"));
 
 		Assert.Equal(0, Play.Number(output, "enemies"));
+		Assert.Equal("LEVELFAILCOMPLETE", Play.Value(output, "screen"));
 		Assert.Equal("ResultScreen", Play.Value(output, "open"));
 		Assert.Equal("LEVEL COMPLETE", Play.Value(output, "text WinText"));
 		Assert.Equal(3, Play.Number(output, "level"));
+		Assert.Contains("PlayGames: ReportScore 3 to LEADERBOARD_ID_LEVEL", output);
 		Assert.True(Play.Number(output, "coins") > 10);
 		Assert.True(Play.Number(output, "cash") > 500);
 		Assert.Equal(10 * enemies, Play.Number(output, "xp"));

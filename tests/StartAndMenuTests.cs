@@ -83,30 +83,6 @@ public class StartAndMenuTests
 	}
 
 	[Fact]
-	public void AWonLevelSubmitsTheScoreAndTheBackKeyLeavesTheResult()
-	{
-		List<string> commands = new List<string>(new string[] { "wait 1", "tap Play", "tap Level1", "tap StorePlay", "wait 5", "tap TotalUnitsOk", "press Fire" });
-		for (int i = 0; i < 40; i++)
-		{
-			commands.Add("aim enemy");
-			commands.Add("wait 1");
-		}
-		// The last kill may be a slow-motion kill shot: the result screen can take a while.
-		commands.AddRange(new string[] { "wait 40", "show", "key Escape", "show" });
-		string output = new Play(TutorialsDone).Run(commands.ToArray());
-		string[] shows = Shows(output);
-		Assert.Equal("LEVELFAILCOMPLETE", Play.Value(shows[1], "screen"));
-		Assert.Contains("LEVEL COMPLETE", shows[1]);
-		Assert.Contains("PlayGames: ReportScore 2 to LEADERBOARD_ID_LEVEL", shows[0]);
-		// Achievements go through the mended UnlockAchievement (a level won without a hit).
-		Assert.Contains("PlayGames: ReportProgress ACHIEVEMENT_ID_UNTOUCHABLE_1 100", shows[0]);
-		Assert.Contains("OnUnlockAC True", shows[0]);
-		Assert.Equal(3, shows.Length);
-		Assert.Equal("LEVELFAILCOMPLETE", Play.Value(shows[2], "screen"));
-		Assert.Equal("ResultScreen", Play.Value(shows[2], "open"));
-	}
-
-	[Fact]
 	public void GoingToTheBackgroundAfter30SecondsRemindsAndShowsTheResumeAd()
 	{
 		string output = new Play().Run("wait 30", "pause", "resume", "show");

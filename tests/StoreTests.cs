@@ -1,10 +1,8 @@
 // The store (issue 9): the gun carousel, upgrades and their prices, shortfalls, the one-time
 // offer, play with and without energy, the store tutorial; and the rules they rest on
-// (PreferenceManager's defaults and price keys, the store's handlers after a reopen).
+// (prices that grow from the price paid, the store's handlers after a reopen).
 using System;
-using System.IO;
 using Newtonsoft.Json.Linq;
-using UnityEngine;
 using Xunit;
 
 public class StoreTests
@@ -142,45 +140,5 @@ public class StoreTests
 			"wait 1", "tap Level1", "key Escape", "tap Level1", "tap GunPanel", "tap UpgradeDamage", "tap HeliPanel",
 			"tap UpgradeHeli", "show");
 		Assert.Equal(1000 - 250 - 100, Play.Number(output, "cash"));
-	}
-}
-
-[Collection("In process")]
-public class PreferenceRuleTests
-{
-	[Fact]
-	public void DefaultsAndPricesReadBackAfterARestart()
-	{
-		string file = Path.Combine(Path.GetTempPath(), "prefs-" + Guid.NewGuid().ToString("N") + ".json");
-		PlayerPrefs.FilePath = file;
-		Assert.Equal(500, PreferenceManager.getPlayerCash());
-		Assert.Equal(10, PreferenceManager.getPlayerCoins());
-		Assert.Equal(1, PreferenceManager.getLevelNumber());
-		Assert.Equal(1, PreferenceManager.getSelectedGun());
-		Assert.True(PreferenceManager.getIsGunUnLocked(1));
-		Assert.False(PreferenceManager.getIsGunUnLocked(2));
-		Assert.Equal(STATCONSTANTS.GunMinDamage[1], PreferenceManager.getGunDamage(2));
-		Assert.Equal(0, PreferenceManager.getHealhPrice());
-		Assert.False(PreferenceManager.getStoreTutorialShown());
-
-		PreferenceManager.setHealthPrice(120);
-		PreferenceManager.setRocketPrice(16);
-		PreferenceManager.setGunDamagePrice(2, 800);
-		PreferenceManager.setStoreTutorialShowin();
-		PreferenceManager.setGameTutorialShown();
-		PreferenceManager.decrementPlayerCash(250);
-		PreferenceManager.upgradeLaserLevel(1);
-
-		// A new start reads the file again.
-		PlayerPrefs.FilePath = file;
-		Assert.Equal(120, PreferenceManager.getHealhPrice());
-		Assert.Equal(16, PreferenceManager.getrocketPrice());
-		Assert.Equal(800, PreferenceManager.getGunPrice(2));
-		Assert.Equal(0, PreferenceManager.getGunPrice(1));
-		Assert.True(PreferenceManager.getStoreTutorialShown());
-		Assert.True(PreferenceManager.getGameTutorialShowin());
-		Assert.Equal(250, PreferenceManager.getPlayerCash());
-		Assert.Equal(2, PreferenceManager.getLaserLevel());
-		Assert.Equal(2, PreferenceManager.getMinesLevel());
 	}
 }

@@ -17,17 +17,13 @@ namespace com.ctech.chat.lib
 		// Once at each start of the game: a new session.
 		public static void bindChatService()
 		{
-			connected = false;
-			user = null;
-			room = null;
+			LogOut();
 			Answer("ChatServiceBindCallback", "bound");
 		}
 
 		public static void unBindChatService()
 		{
-			connected = false;
-			user = null;
-			room = null;
+			LogOut();
 		}
 
 		// The connection state (NativeChatHandler.IsConnected).
@@ -55,8 +51,7 @@ namespace com.ctech.chat.lib
 			else
 			{
 				Debug.Log("Chat server: login refused for " + userId);
-				connected = false;
-				user = null;
+				LogOut();
 				Answer("DisconnectedFromChatServerCallback", "not-authorized");
 			}
 		}
@@ -77,9 +72,7 @@ namespace com.ctech.chat.lib
 		// Disconnect.
 		public static void CallMeMaybe()
 		{
-			connected = false;
-			user = null;
-			room = null;
+			LogOut();
 			Answer("DisconnectedFromChatServerCallback", "disconnected");
 		}
 
@@ -110,6 +103,13 @@ namespace com.ctech.chat.lib
 			json["hash"] = Guid.NewGuid().ToString("N");
 			json["nick"] = user;
 			Answer("MessageReceivedCallback", JsonConvert.SerializeObject(json));
+		}
+
+		static void LogOut()
+		{
+			connected = false;
+			user = null;
+			room = null;
 		}
 
 		static void LogIn(string userId)

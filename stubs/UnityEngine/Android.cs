@@ -13,51 +13,15 @@ namespace UnityEngine
 		}
 	}
 
+	// Only held in a using block: nothing is called on it.
 	public class AndroidJavaObject : IDisposable
 	{
-		protected object instance;
-
-		protected AndroidJavaObject()
+		internal AndroidJavaObject()
 		{
-		}
-
-		internal static AndroidJavaObject Wrap(object instance)
-		{
-			if (instance == null) {
-				return null;
-			}
-			AndroidJavaObject wrapper = new AndroidJavaObject();
-			wrapper.instance = instance;
-			return wrapper;
-		}
-
-		public void Call(string methodName, params object[] args)
-		{
-			Invoke(instance.GetType(), instance, methodName, args, BindingFlags.Public | BindingFlags.Instance);
 		}
 
 		public void Dispose()
 		{
-		}
-
-		// Finds the public method with that name and number of parameters and calls it; the
-		// stand-in's own exceptions come through unwrapped.
-		internal static object Invoke(Type type, object target, string methodName, object[] args, BindingFlags flags)
-		{
-			if (args == null) {
-				args = new object[0];
-			}
-			foreach (MethodInfo method in type.GetMethods(flags)) {
-				if (method.Name != methodName || method.GetParameters().Length != args.Length) {
-					continue;
-				}
-				try {
-					return method.Invoke(target, args);
-				} catch (TargetInvocationException e) {
-					ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-				}
-			}
-			throw new AndroidJavaException("java.lang.NoSuchMethodError: no method with name='" + methodName + "' in " + type.Name);
 		}
 	}
 
@@ -80,15 +44,35 @@ namespace UnityEngine
 
 		public void CallStatic(string methodName, params object[] args)
 		{
-			Invoke(standIn, null, methodName, args, BindingFlags.Public | BindingFlags.Static);
+			Invoke(methodName, args);
 		}
 
 		public T CallStatic<T>(string methodName, params object[] args)
 		{
-			return (T)Invoke(standIn, null, methodName, args, BindingFlags.Public | BindingFlags.Static);
+			return (T)Invoke(methodName, args);
 		}
 
-		// A public static field or property; wrapped when an AndroidJavaObject is asked for.
+		// Finds the public static method with that name and number of parameters and calls it; the
+		// stand-in's own exceptions come through unwrapped.
+		object Invoke(string methodName, object[] args)
+		{
+			if (args == null) {
+				args = new object[0];
+			}
+			foreach (MethodInfo method in standIn.GetMethods(BindingFlags.Public | BindingFlags.Static)) {
+				if (method.Name != methodName || method.GetParameters().Length != args.Length) {
+					continue;
+				}
+				try {
+					return method.Invoke(null, args);
+				} catch (TargetInvocationException e) {
+					ExceptionDispatchInfo.Capture(e.InnerException).Throw();
+				}
+			}
+			throw new AndroidJavaException("java.lang.NoSuchMethodError: no method with name='" + methodName + "' in " + standIn.Name);
+		}
+
+		// A public static field or property; an AndroidJavaObject stands for it when one is asked for.
 		public T GetStatic<T>(string fieldName)
 		{
 			object value;
@@ -103,7 +87,7 @@ namespace UnityEngine
 				value = property.GetValue(null, null);
 			}
 			if (typeof(T) == typeof(AndroidJavaObject)) {
-				return (T)(object)Wrap(value);
+				return (T)(object)(value == null ? null : new AndroidJavaObject());
 			}
 			return (T)value;
 		}

@@ -32,14 +32,11 @@ namespace UnityEngine {
 	public static class Time {
 
 		static float scaledDelta;
-		static float unscaledDelta;
 		static float scaledTime;
 		static float realTime;
 		static float scale = 1f;
-		static float fixedDelta = 0.02f;
 
 		internal static void Advance(float dt) {
-			unscaledDelta = dt;
 			scaledDelta = dt * scale;
 			scaledTime += scaledDelta;
 			realTime += dt;
@@ -47,7 +44,6 @@ namespace UnityEngine {
 
 		internal static void Reset() {
 			scaledDelta = 0f;
-			unscaledDelta = 0f;
 			scaledTime = 0f;
 			realTime = 0f;
 			scale = 1f;
@@ -55,10 +51,6 @@ namespace UnityEngine {
 
 		public static float deltaTime {
 			get { return scaledDelta; }
-		}
-
-		public static float unscaledDeltaTime {
-			get { return unscaledDelta; }
 		}
 
 		public static float time {
@@ -75,8 +67,7 @@ namespace UnityEngine {
 		}
 
 		public static float fixedDeltaTime {
-			get { return fixedDelta; }
-			set { fixedDelta = value; }
+			get { return 0.02f; }
 		}
 	}
 }

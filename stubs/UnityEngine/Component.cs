@@ -1,5 +1,4 @@
 // Stand-in for Unity's engine (UnityEngine): Component, Behaviour and MonoBehaviour (coroutines, Invoke, the Unity-4 shortcuts).
-using System;
 using System.Collections;
 using System.Reflection;
 
@@ -24,7 +23,6 @@ namespace UnityEngine {
 
 		public string tag {
 			get { return owner.tag; }
-			set { owner.tag = value; }
 		}
 
 		public T GetComponent<T>() where T : Component {
@@ -35,17 +33,9 @@ namespace UnityEngine {
 			owner.SendMessage(methodName);
 		}
 
-		public void SendMessage(string methodName, object value) {
-			owner.SendMessage(methodName, value);
-		}
-
 		// The Unity-4 shortcuts.
 		public Collider collider {
 			get { return owner.GetComponent<Collider>(); }
-		}
-
-		public Renderer renderer {
-			get { return owner.GetComponent<Renderer>(); }
 		}
 
 		public Rigidbody rigidbody {
@@ -93,26 +83,14 @@ namespace UnityEngine {
 		}
 
 		public Coroutine StartCoroutine(string methodName) {
-			return StartCoroutine(methodName, null);
-		}
-
-		public Coroutine StartCoroutine(string methodName, object value) {
 			MethodInfo method = Engine.FindMethod(GetType(), methodName);
 			if (method == null || !typeof(IEnumerator).IsAssignableFrom(method.ReturnType)) {
 				Debug.LogError("Coroutine '" + methodName + "' couldn't be started!");
 				return null;
 			}
-			if (!gameObject.activeInHierarchy) {
-				Engine.InactiveCoroutineError(this);
+			IEnumerator routine = (IEnumerator)Engine.Call(this, method, null);
+			if (routine == null)
 				return null;
-			}
-			IEnumerator routine;
-			try {
-				routine = (IEnumerator)method.Invoke(this, method.GetParameters().Length == 0 ? null : new object[] { value });
-			} catch (TargetInvocationException e) {
-				Debug.LogException(e.InnerException);
-				return null;
-			}
 			return Engine.StartCoroutine(this, routine, methodName);
 		}
 

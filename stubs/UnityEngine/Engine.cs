@@ -51,7 +51,6 @@ namespace UnityEngine {
 		static List<Coroutine> coroutines = new List<Coroutine>();
 		static List<Invocation> invocations = new List<Invocation>();
 		static List<Object> destroyQueue = new List<Object>();
-		static Dictionary<Object, float> delayedDestroys = new Dictionary<Object, float>();
 		static Dictionary<Type, Dictionary<string, MethodInfo>> methodCache = new Dictionary<Type, Dictionary<string, MethodInfo>>();
 
 		public static string LoadedScene {
@@ -116,7 +115,6 @@ namespace UnityEngine {
 			coroutines.Clear();
 			invocations.Clear();
 			destroyQueue.Clear();
-			delayedDestroys.Clear();
 			holdWake = 0;
 			loadedScene = "";
 			levelToLoad = null;
@@ -203,9 +201,8 @@ namespace UnityEngine {
 			if (live && !mb.live) {
 				mb.live = true;
 				Send(mb, "OnEnable", null);
-			} else if (!live && mb.live) {
-				mb.live = false;
-				Send(mb, "OnDisable", null);
+			} else if (!live) {
+				Disable(mb);
 			}
 		}
 
@@ -216,18 +213,18 @@ namespace UnityEngine {
 			}
 		}
 
-		// The object and those below it that follow its state.
-		static void Subtree(GameObject go, List<GameObject> list) {
+		// The object and those below it (with activeOnly, those that follow its state).
+		static void Below(GameObject go, List<GameObject> list, bool activeOnly) {
 			list.Add(go);
 			foreach (Transform child in go.transform) {
-				if (child.gameObject.activeSelf)
-					Subtree(child.gameObject, list);
+				if (!activeOnly || child.gameObject.activeSelf)
+					Below(child.gameObject, list, activeOnly);
 			}
 		}
 
 		internal static void ActiveChanged(GameObject go) {
 			List<GameObject> list = new List<GameObject>();
-			Subtree(go, list);
+			Below(go, list, true);
 			foreach (GameObject o in list)
 				Wake(o);
 		}
@@ -275,13 +272,9 @@ namespace UnityEngine {
 
 		// ---- coroutines ----
 
-		internal static void InactiveCoroutineError(MonoBehaviour mb) {
-			Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
-		}
-
 		internal static Coroutine StartCoroutine(MonoBehaviour mb, IEnumerator routine, string methodName) {
 			if (!mb.gameObject.activeInHierarchy) {
-				InactiveCoroutineError(mb);
+				Debug.LogError("Coroutine couldn't be started because the the game object '" + mb.name + "' is inactive!");
 				return null;
 			}
 			Coroutine c = new Coroutine();
@@ -382,26 +375,18 @@ namespace UnityEngine {
 
 		// ---- Destroy ----
 
-		internal static void QueueDestroy(Object obj, float delay) {
+		internal static void QueueDestroy(Object obj) {
 			if ((object)obj == null)
 				return;
 			if (obj is Transform) {
 				Debug.LogError("Destroying the transform component is not allowed.");
 				return;
 			}
-			if (delay > 0f)
-				delayedDestroys[obj] = Time.time + delay;
-			else if (!destroyQueue.Contains(obj))
+			if (!destroyQueue.Contains(obj))
 				destroyQueue.Add(obj);
 		}
 
 		static void RunDestroys() {
-			foreach (KeyValuePair<Object, float> pair in new List<KeyValuePair<Object, float>>(delayedDestroys)) {
-				if (Time.time >= pair.Value) {
-					delayedDestroys.Remove(pair.Key);
-					destroyQueue.Add(pair.Key);
-				}
-			}
 			while (destroyQueue.Count > 0) {
 				Object obj = destroyQueue[0];
 				destroyQueue.RemoveAt(0);
@@ -417,15 +402,10 @@ namespace UnityEngine {
 			if (go.destroyed)
 				return;
 			List<GameObject> list = new List<GameObject>();
-			AllBelow(go, list);
+			Below(go, list, false);
 			foreach (GameObject o in list) {
-				foreach (Component c in o.components.ToArray()) {
-					MonoBehaviour mb = c as MonoBehaviour;
-					if (mb != null && mb.live) {
-						mb.live = false;
-						Send(mb, "OnDisable", null);
-					}
-				}
+				foreach (Component c in o.components.ToArray())
+					Disable(c);
 			}
 			foreach (GameObject o in list) {
 				foreach (Component c in o.components.ToArray())
@@ -436,22 +416,21 @@ namespace UnityEngine {
 			go.transform.Detach();
 		}
 
-		static void AllBelow(GameObject go, List<GameObject> list) {
-			list.Add(go);
-			foreach (Transform child in go.transform)
-				AllBelow(child.gameObject, list);
-		}
-
 		static void DestroyComponent(Component c) {
 			if (c.destroyed)
 				return;
+			Disable(c);
+			Forget(c);
+			c.gameObject.components.Remove(c);
+		}
+
+		// OnDisable for a script that had OnEnable.
+		static void Disable(Component c) {
 			MonoBehaviour mb = c as MonoBehaviour;
 			if (mb != null && mb.live) {
 				mb.live = false;
 				Send(mb, "OnDisable", null);
 			}
-			Forget(c);
-			c.gameObject.components.Remove(c);
 		}
 
 		static void Forget(Component c) {

@@ -77,16 +77,12 @@ namespace UnityEngine {
 			return (T)AddComponent(typeof(T));
 		}
 
-		public Component GetComponent(Type type) {
+		public T GetComponent<T>() where T : Component {
 			foreach (Component c in components) {
-				if (type.IsInstanceOfType(c))
-					return c;
+				if (c is T)
+					return (T)c;
 			}
 			return null;
-		}
-
-		public T GetComponent<T>() where T : Component {
-			return (T)GetComponent(typeof(T));
 		}
 
 		public T[] GetComponents<T>() where T : Component {

@@ -51,13 +51,7 @@ namespace UnityEngine
 	public class GUIStyle
 	{
 		public int fontSize;
-		GUIStyleState normalState = new GUIStyleState();
-
-		public GUIStyleState normal
-		{
-			get { return normalState; }
-			set { normalState = value; }
-		}
+		public GUIStyleState normal = new GUIStyleState();
 	}
 
 	public class GUIStyleState
@@ -67,8 +61,7 @@ namespace UnityEngine
 
 	public enum EventType
 	{
-		Repaint = 7,
-		Layout = 8
+		Repaint = 7
 	}
 
 	// OnGUI runs once a frame here, as its repaint pass.
@@ -89,8 +82,6 @@ namespace UnityEngine
 
 	public enum ScaleMode
 	{
-		StretchToFill = 0,
-		ScaleAndCrop = 1,
-		ScaleToFit = 2
+		StretchToFill = 0
 	}
 }

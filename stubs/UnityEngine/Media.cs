@@ -50,10 +50,7 @@ namespace UnityEngine
 	public enum WrapMode
 	{
 		Default = 0,
-		Once = 1,
-		Loop = 2,
-		PingPong = 4,
-		ClampForever = 8
+		Loop = 2
 	}
 
 	public class AnimationClip : Object
@@ -63,7 +60,6 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		Dictionary<string, AnimationClip> clips;
 		bool playing;
 
 		// The default clip, the one Play() plays.
@@ -74,20 +70,9 @@ namespace UnityEngine
 			get { return playing; }
 		}
 
-		public void AddClip(AnimationClip clip, string newName)
-		{
-			if (clips == null) {
-				clips = new Dictionary<string, AnimationClip>();
-			}
-			clips[newName] = clip;
-		}
-
+		// No clips are loaded here: none is found by name.
 		public AnimationClip GetClip(string name)
 		{
-			AnimationClip found;
-			if (clips != null && clips.TryGetValue(name, out found)) {
-				return found;
-			}
 			return null;
 		}
 

@@ -60,13 +60,9 @@ namespace UnityEngine {
 			return name + " (" + GetType().FullName + ")";
 		}
 
-		// Destroyed at the end of the frame (or once t seconds of scaled time have passed).
+		// Destroyed at the end of the frame.
 		public static void Destroy(Object obj) {
-			Engine.QueueDestroy(obj, 0f);
-		}
-
-		public static void Destroy(Object obj, float t) {
-			Engine.QueueDestroy(obj, t);
+			Engine.QueueDestroy(obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target) {

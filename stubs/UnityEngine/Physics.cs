@@ -62,10 +62,6 @@ namespace UnityEngine {
 			this.other = other;
 		}
 
-		public Collider collider {
-			get { return other; }
-		}
-
 		public GameObject gameObject {
 			get { return other.gameObject; }
 		}

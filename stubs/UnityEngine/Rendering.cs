@@ -1,22 +1,15 @@
 // Stand-in for Unity's engine (UnityEngine): rendering state (Renderer, MeshRenderer, Material, Texture, TextMesh, RenderSettings); nothing is drawn.
 using System;
-using System.Collections.Generic;
 
 namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		bool isEnabled = true;
-
-		public bool enabled
-		{
-			get { return isEnabled; }
-			set { isEnabled = value; }
-		}
+		public bool enabled = true;
 
 		public bool isVisible
 		{
-			get { return isEnabled && gameObject.activeInHierarchy; }
+			get { return enabled && gameObject.activeInHierarchy; }
 		}
 
 		// A unit box scaled by the object; an object with a TextMesh gets its text's box instead.
@@ -41,20 +34,8 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		Dictionary<string, Color> colors = new Dictionary<string, Color>();
-
 		public void SetColor(string propertyName, Color color)
 		{
-			colors[propertyName] = color;
-		}
-
-		public Color GetColor(string propertyName)
-		{
-			Color color;
-			if (colors.TryGetValue(propertyName, out color)) {
-				return color;
-			}
-			return Color.clear;
 		}
 	}
 
@@ -64,10 +45,6 @@ namespace UnityEngine
 
 	public class Texture2D : Texture
 	{
-		// The pixels are not kept.
-		public Texture2D(int width, int height)
-		{
-		}
 	}
 
 	// Its Renderer (a MeshRenderer on the same object) reports the text's size in bounds.
@@ -103,7 +80,6 @@ namespace UnityEngine
 		public static Material skybox
 		{
 			get { return skyboxMaterial; }
-			set { skyboxMaterial = value; }
 		}
 	}
 }

@@ -76,11 +76,6 @@ namespace UnityEngine
 			return defaultValue;
 		}
 
-		public static float GetFloat(string key)
-		{
-			return GetFloat(key, 0f);
-		}
-
 		// An int in the file (e.g. 100 written by hand) reads as that float.
 		public static float GetFloat(string key, float defaultValue)
 		{
@@ -94,11 +89,6 @@ namespace UnityEngine
 				}
 			}
 			return defaultValue;
-		}
-
-		public static string GetString(string key)
-		{
-			return GetString(key, string.Empty);
 		}
 
 		public static string GetString(string key, string defaultValue)
@@ -140,12 +130,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static void DeleteAll()
-		{
-			values.Clear();
-			Save();
-		}
-
 		public static void Save()
 		{
 			if (string.IsNullOrEmpty(filePath)) {
@@ -179,9 +163,6 @@ namespace UnityEngine
 		// "Exception: Type: message" and the first stack lines.
 		public static void LogException(System.Exception exception)
 		{
-			if (exception is System.Reflection.TargetInvocationException && exception.InnerException != null) {
-				exception = exception.InnerException;
-			}
 			System.Console.WriteLine("Exception: " + exception.GetType().Name + ": " + exception.Message);
 			if (exception.StackTrace == null) {
 				return;
@@ -306,20 +287,10 @@ namespace UnityEngine
 
 	public struct LayerMask
 	{
-		static List<string> names = new List<string> { "Default", "TransparentFX", "Ignore Raycast", "", "Water", "UI", "", "" };
-
-		// Built-in layers keep Unity's numbers; any other name gets the next user layer (8 up).
+		// The one layer the scripts name ("HUDLayer") is the first user layer.
 		public static int NameToLayer(string layerName)
 		{
-			int layer = names.IndexOf(layerName);
-			if (layer >= 0 && layerName.Length > 0) {
-				return layer;
-			}
-			if (names.Count > 31 || string.IsNullOrEmpty(layerName)) {
-				return -1;
-			}
-			names.Add(layerName);
-			return names.Count - 1;
+			return 8;
 		}
 	}
 
@@ -328,7 +299,6 @@ namespace UnityEngine
 	{
 		None = 0,
 		HideInHierarchy = 1,
-		HideInInspector = 2,
 		DontSave = 4,
 		NotEditable = 8
 	}

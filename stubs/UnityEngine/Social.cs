@@ -12,8 +12,6 @@ namespace UnityEngine.SocialPlatforms
 
 	public interface IAchievement
 	{
-		string id { get; set; }
-		double percentCompleted { get; set; }
 	}
 
 	public interface ISocialPlatform

@@ -81,16 +81,12 @@ namespace UnityEngine {
 			return b == 0f ? 0f : a / b;
 		}
 
-		public Vector3 TransformDirection(Vector3 direction) {
-			return rotation * direction;
-		}
-
 		public Vector3 InverseTransformDirection(Vector3 direction) {
 			return Quaternion.Inverse(rotation) * direction;
 		}
 
 		public void Translate(float x, float y, float z) {
-			position = position + TransformDirection(new Vector3(x, y, z));
+			position = position + rotation * new Vector3(x, y, z);
 		}
 
 		public void Rotate(float xAngle, float yAngle, float zAngle) {
@@ -113,10 +109,6 @@ namespace UnityEngine {
 		public Transform parent {
 			get { return parentValue; }
 			set { SetParent(value, true); }
-		}
-
-		public void SetParent(Transform newParent) {
-			SetParent(newParent, true);
 		}
 
 		public void SetParent(Transform newParent, bool worldPositionStays) {
@@ -157,10 +149,6 @@ namespace UnityEngine {
 
 		public int childCount {
 			get { return children.Count; }
-		}
-
-		public Transform GetChild(int index) {
-			return children[index];
 		}
 
 		// A name, or a path of names with '/', below this transform; inactive children are found too.
