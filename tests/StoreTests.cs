@@ -102,11 +102,13 @@ public class StoreTests
 	public void UpgradePricesGrowFromThePricePaid()
 	{
 		// Damage 250 then 250 x 1.5; health 100 then ceil(100 x 1.2f) = 121 (cash); volt 7 then 9, laser 13
-		// then 16 (coins).
+		// then 16 (coins). The second prices are read back from the prefs file at the next start.
 		Play play = new Play("{" + Seen + ",\"PlayerCoins\":100,\"PlayerCash\":1000}");
-		string output = play.Run("wait 1", "tap Store", "tap GunPanel", "tap UpgradeDamage", "tap UpgradeDamage",
-			"tap Prev", "tap HeliPanel", "tap UpgradeHeli", "tap UpgradeHeli", "tap VoltTab", "tap UpgradeHeli", "tap UpgradeHeli",
-			"tap Prev", "tap Prev", "tap SpecialPanel", "tap LaserTab", "tap UpgradeSpecial", "tap UpgradeSpecial", "show");
+		string[] upgradeEach = { "wait 1", "tap Store", "tap GunPanel", "tap UpgradeDamage", "tap Prev", "tap HeliPanel",
+			"tap UpgradeHeli", "tap VoltTab", "tap UpgradeHeli", "tap Prev", "tap Prev", "tap SpecialPanel", "tap LaserTab",
+			"tap UpgradeSpecial", "show" };
+		play.Run(upgradeEach);
+		string output = play.Run(upgradeEach);
 		Assert.Equal(1000 - 250 - 375 - 100 - 121, Play.Number(output, "cash"));
 		Assert.Equal(100 - 7 - 9 - 13 - 16, Play.Number(output, "coins"));
 		JObject prefs = JObject.Parse(play.Prefs());
