@@ -137,7 +137,8 @@ public class LevelRulesTests : IDisposable
 		Assert.Equal(total, KillEveryEnemy());
 		Assert.Equal("0", GameObject.Find("EnemiesLeft").GetComponent<TextMesh>().text);
 		killBonus = Constants.killBonus;
-		Wait(14f);
+		// The 10 s end, later by a slow-motion kill shot.
+		Wait(30f);
 		Assert.True(Open("ResultScreen"));
 		Assert.Equal(cash + killBonus + new AsLevelManager(3).calculateStageCompletionCash(), PreferenceManager.getPlayerCash());
 		Assert.Equal(xp + 10 * total, PreferenceManager.getPlayerXP());
