@@ -57,6 +57,14 @@ public class LevelRulesTests : IDisposable
 			Engine.Frame(Runner.FrameTime);
 	}
 
+	// Runs frames until the condition holds, for at most the given seconds; whether it held.
+	bool WaitUntil(Func<bool> condition, float seconds)
+	{
+		for (int i = 0; i < (int)Math.Round(seconds * 30f) && !condition(); i++)
+			Engine.Frame(Runner.FrameTime);
+		return condition();
+	}
+
 	// Taps the button if it is on screen (the dialogs that pause the level).
 	void Close(string button)
 	{
@@ -114,12 +122,11 @@ public class LevelRulesTests : IDisposable
 		Assert.Equal(total, KillEveryEnemy());
 		int killBonus = Constants.killBonus;
 		float health = Player().getHealth();
-		// The spawn wait that was running, 0.5 s, then the 10 s end.
+		// The spawn wait that was running (a random 2 to 3.5 s), 0.5 s, then the 10 s end.
 		Wait(10f);
 		Assert.False(Open("ResultScreen"));
 		Assert.Equal(2, PreferenceManager.getLevelNumber());
-		Wait(4f);
-		Assert.True(Open("ResultScreen"));
+		Assert.True(WaitUntil(delegate { return Open("ResultScreen"); }, 6f));
 		Assert.Equal(3, PreferenceManager.getLevelNumber());
 		// Cash is the kill bonus and the stage cash; coins the stage bonus; 50 a kill, 10 XP a kill.
 		AsLevelManager level2 = new AsLevelManager(2);
