@@ -61,11 +61,7 @@ public class Canon : MonoBehaviour {
 		}
 	}
 
-	// A dead enemy's gun is silent even if no stop reached it.
 	void fireOnce() {
-		if (enemy.health <= 0f) {
-			return;
-		}
 		enemy.OnGunFired();
 		enemy.setPlayerDemage();
 	}

@@ -34,10 +34,6 @@ public class EnergyHandler : SingeltonBase<EnergyHandler> {
 		return Instance;
 	}
 
-	void Update() {
-		refill();
-	}
-
 	/// <summary>
 	/// Adds the refills earned since the time stamp and moves the stamp on by the minutes used,
 	/// so a part minute is kept.

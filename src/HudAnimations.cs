@@ -8,13 +8,8 @@ public class HudAnimations : MonoBehaviour {
 	public AnimateTweenUsingPositionArray[] hudItems;
 
 	public void moveHuditems() {
-		if (hudItems == null) {
-			return;
-		}
 		for (int i = 0; i < hudItems.Length; i++) {
-			if (hudItems[i] != null) {
-				hudItems[i].MoveToPostion(0, false, 0f);
-			}
+			hudItems[i].MoveToPostion(0, false, 0f);
 		}
 	}
 }

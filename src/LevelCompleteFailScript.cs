@@ -102,9 +102,9 @@ public class LevelCompleteFailScript : MonoBehaviour {
 		checkUnlockedGuns();
 		bar = GameObject.Find("TopBar").GetComponent<TopBarScript>();
 		bar.updateBars();
-		// The level number was already advanced when the level ended, so the one just played is
-		// the stored number minus one.
-		txtLevel.text = (PreferenceManager.getLevelNumber() - 1).ToString();
+		// A win has already advanced the level number, so the one just played is the stored number
+		// minus one; a loss leaves it as it was.
+		txtLevel.text = (PreferenceManager.getLevelNumber() - (Constants.isGameOver ? 0 : 1)).ToString();
 		txtScore.text = getScore().ToString();
 		txtHeadshots.text = Constants.HeadShots.ToString();
 		Constants.totalEnemies = 0;	

@@ -35,8 +35,6 @@ public class TorpedoLauncher : MonoBehaviour {
 	}
 
 	void setButtonEnabled(bool on) {
-		if (button != null && button.collider != null) {
-			button.collider.enabled = on;
-		}
+		button.collider.enabled = on;
 	}
 }

@@ -330,13 +330,15 @@ public class TutorialScript : MonoBehaviour {
         enableCollider(btnTorpedo, false);
     }
 
-    /// <summary>
-    /// Only shield, health and power buttons come back; the others keep their current state.
-    /// </summary>
     public void enableAllBtns() {
         enableCollider(btnInVul, true);
+        enableCollider(btnMines, true);
         enableCollider(btnHealthUp, true);
         enableCollider(btnPowerUp, true);
+        enableCollider(btnAirstrike, true);
+        enableCollider(btnZoom, true);
+        enableCollider(BtnFire, true);
+        enableCollider(btnTorpedo, true);
     }
 
     void enableCollider(GameObject btn, bool flag) {

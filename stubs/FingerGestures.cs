@@ -3,10 +3,5 @@ public class FingerGestures
 {
 	public enum SwipeDirection
 	{
-		None = 0,
-		Right = 1,
-		Left = 2,
-		Up = 4,
-		Down = 8
 	}
 }

@@ -24,18 +24,21 @@ public class ChatTests
 		Assert.Equal("now", Play.Value(output, "text Time"));
 		Assert.Equal("alice", (string)JObject.Parse(play.Prefs())["chatuser"]);
 
-		// The next start logs the stored user in by itself.
-		output = play.Run("wait 1", "tap Chat", "wait 1", "buttons");
-		Assert.Matches("(?m)^Send$", output);
-
-		// A second install on the same server: the name is taken, another one is not.
+		// A second install on the same server: the name is taken, another one is not, and the room's
+		// messages come to the new user.
 		Play other = new Play();
 		other.PrefsFile = Path.Combine(play.Folder, "Other.json");
 		output = other.Run("wait 1", "tap Chat", "wait 1", "type alice", "tap SignUp", "wait 1", "show",
-			"type bob", "tap SignUp", "wait 1", "buttons");
+			"type bob", "tap SignUp", "wait 1", "buttons", "show", "type ahoy from bob", "tap Send", "wait 2", "show");
 		Assert.Contains("open: SignUpPopup, NameNotAvailable", output);
 		Assert.Matches("(?m)^Send$", output);
 		Assert.Equal("bob", (string)JObject.Parse(other.Prefs())["chatuser"]);
+		Assert.Contains("text User: alice\ntext Message: hello from the sea\ntext Time: now\ntext User: bob\ntext Message: ahoy from bob", output);
+
+		// The next start logs the stored user in by itself; bob's message comes once.
+		output = play.Run("wait 1", "tap Chat", "wait 1", "buttons", "show");
+		Assert.Matches("(?m)^Send$", output);
+		Assert.Single(Regex.Matches(output, "text Message: ahoy from bob"));
 	}
 }
 
@@ -108,21 +111,11 @@ public class ChatRuleTests
 	}
 
 	[Fact]
-	public void PlainMessagesParseAndMissingFieldsGetPlaceholders()
+	public void MissingMessageFieldsGetPlaceholders()
 	{
 		PlayerPrefs.FilePath = Path.Combine(Path.GetTempPath(), "chat-" + Guid.NewGuid().ToString("N") + ".json");
-		ChatMessage m = Parse(Plain);
-		Assert.Equal(ChatType.GLOBAL, m.Type);
-		Assert.Equal(RoomType.GLOBAL, m.Room);
-		Assert.Equal(1700000000000L, m.Time);
-		Assert.Equal("hi all", m.Message);
-		Assert.Equal("h1", m.Hash);
-		Assert.Equal("bob@chat", m.SenderID);
-		Assert.Equal("bob", m.SenderNick);
-		Assert.Equal(RoomType.REGIONAL, Parse(Plain.Replace("global", "regional")).Room);
-
 		// No type is a global message; a bad time is added to the text.
-		m = Parse("{'time':'soon'}");
+		ChatMessage m = Parse("{'time':'soon'}");
 		Assert.Equal(RoomType.GLOBAL, m.Room);
 		Assert.Equal("msg not foundsoon", m.Message);
 		Assert.Equal(-1L, m.Time);

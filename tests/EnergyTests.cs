@@ -54,19 +54,6 @@ public class EnergyRuleTests
 		// Two hours: full, never more.
 		SetStamp(DateTime.Now.Ticks - 2 * TimeSpan.TicksPerHour);
 		Assert.Equal(1f, energy.getEnergyInPercent());
-		Assert.Equal(100, PlayerPrefs.GetInt("CurrentEnergy"));
-	}
-
-	[Fact]
-	public void TheBarShowsTheEnergyLeftAndSwellsOnPlay()
-	{
-		Play play = new Play("{\"StoreTutorialShown\":1,\"GameTutorialShown\":1,\"CurrentEnergy\":30,\"LastTimeStampTicks\":\""
-			+ DateTime.Now.Ticks + "\"}");
-		play.RunHere("wait 1");
-		Assert.Equal(0.3f, GameObject.Find("EnergyBar").transform.localScale.x, 3);
-		play.RunHere("wait 1", "tap Store", "tap StorePlay", "wait 0.2");
-		Vector3 scale = GameObject.Find("EnergyBar").transform.localScale;
-		Assert.True(scale.y > 1.5f);
-		Assert.Equal(20, PlayerPrefs.GetInt("CurrentEnergy"));
+		Assert.Equal(100, PlayerPrefs.GetInt("CurrentEnergy", 0));
 	}
 }

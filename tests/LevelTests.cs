@@ -67,6 +67,7 @@ public class LevelTests
 		Assert.Equal("LEVELFAILCOMPLETE", Play.Value(output, "screen"));
 		Assert.Equal("ResultScreen", Play.Value(output, "open"));
 		Assert.Equal("LEVEL COMPLETE", Play.Value(output, "text WinText"));
+		Assert.Equal("2", Play.Value(output, "text ResultLevel"));
 		Assert.Equal(3, Play.Number(output, "level"));
 		Assert.Contains("PlayGames: ReportScore 3 to LEADERBOARD_ID_LEVEL", output);
 		Assert.True(Play.Number(output, "coins") > 10);
@@ -106,10 +107,12 @@ public class LevelTests
 	[Fact]
 	public void WithoutFiringThePlayerDiesAndRetryReplaysForEnergy()
 	{
+		// The back key while the retry loads does nothing.
 		string output = new Play(Level2Seen).Run(Commands(Start, "tap TotalUnitsOk", "wait 240", "show", "buttons",
-			"tap Retry", "wait 4", "show"));
+			"tap Retry", "key Escape", "wait 4", "show"));
 		Assert.Equal("ResultScreen", First(output, "open"));
 		Assert.Equal("LEVEL FAILED", First(output, "text FailText"));
+		Assert.Equal("2", First(output, "text ResultLevel"));
 		Assert.True(double.Parse(First(output, "health"), System.Globalization.CultureInfo.InvariantCulture) <= 0);
 		Assert.Matches("(?m)^Retry Home LevelMap", output);
 		int energy = int.Parse(First(output, "energy"));

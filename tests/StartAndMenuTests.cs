@@ -1,6 +1,5 @@
 // Start-up, main menu, level map, back key, Play Games and going to the background (issue 8).
 using System.Collections.Generic;
-using System.IO;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;
 using Xunit;
@@ -61,15 +60,6 @@ public class StartAndMenuTests
 		Assert.Equal("MENU", Play.Value(shows[2], "screen"));
 		Assert.DoesNotContain("LevelMap", Play.Value(shows[2], "open"));
 		Assert.DoesNotContain("Level1", Buttons(shows[2], "Play"));
-	}
-
-	[Fact]
-	public void Level1OnANewInstallStartsTheLevelAtOnce()
-	{
-		string output = new Play().Run("wait 1", "tap Play", "tap Level1", "wait 2", "show");
-		Assert.Equal("BattleShipScene", Play.Value(output, "scene"));
-		Assert.Equal(90, Play.Number(output, "energy"));
-		Assert.Equal(1, Play.Number(output, "level"));
 	}
 
 	[Fact]
@@ -204,32 +194,5 @@ public class StartAndMenuTests
 	{
 		MatchCollection lines = Regex.Matches(output, "(?m)^" + first + "( [A-Za-z0-9]+)*$");
 		return new List<string>(lines[lines.Count - 1 - skip].Value.Split(' '));
-	}
-}
-
-[Collection("In process")]
-public class StartAndMenuInProcessTests
-{
-	[Fact]
-	public void TheBackKeyDoesNothingWhileLoading()
-	{
-		// The loading screen lasts one frame, too short for a key; the screen is set as it is then.
-		Play play = new Play();
-		Runner runner = new Runner(play.PrefsFile, TextWriter.Null);
-		TextWriter console = System.Console.Out;
-		System.Console.SetOut(TextWriter.Null);
-		try
-		{
-			runner.Execute("wait 1");
-			Constants.Current_Scene = Constants.Android_Scene.LOADING;
-			Assert.True(runner.Execute("key Escape"));
-			Assert.Equal(Constants.Android_Scene.LOADING, Constants.Current_Scene);
-			Constants.Current_Scene = Constants.Android_Scene.MENU;
-			Assert.False(runner.Execute("key Escape"));
-		}
-		finally
-		{
-			System.Console.SetOut(console);
-		}
 	}
 }

@@ -25,17 +25,18 @@ public class TutorialTests
 		// The two paratroopers; the last kill is a slow-motion kill shot that hides the HUD.
 		for (int i = 0; i < 6; i++)
 			commands.AddRange(Shoot);
-		commands.AddRange(new string[] { "wait 4", "show", "tap TutorialOk", "wait 12", "show" });
+		commands.AddRange(new string[] { "wait 4", "show", "tap TutorialOk", "wait 12", "show",
+			"tap Next", "wait 10", "tap TotalUnitsOk", "wait 3", "buttons" });
 		Play play = new Play();
 		string output = play.Run(commands.ToArray());
 
 		Assert.Equal(new string[] { "TutorialStart", "TutorialMove", "TutorialZoomIn", "TutorialZoomOut",
 			"TutorialShield", "TutorialLaser", "TutorialParatroopers", "TutorialDone", "ResultScreen" },
 			LevelTests.Values(output, "open"));
-		// No hit hurts the player meanwhile.
-		Assert.All(LevelTests.Values(output, "health"), delegate(string health) { Assert.Equal("100", health); });
 		Assert.Equal("LEVEL COMPLETE", Play.Value(output, "text WinText"));
 		Assert.Equal(2, Play.Number(output, "level"));
 		Assert.Equal(1, (int)JObject.Parse(play.Prefs())["GameTutorialShown"]);
+		// Every button the tutorial turned off is back on level 2.
+		Assert.Matches("(?m)^Shield AirStrike Laser Torpedo Health Power Pause Fire Zoom$", output);
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Java chat plugin com.ctech.chat.lib.ChatHelper and the chat server behind it, in process: users with passwords (kept in ChatServer.json beside the PlayerPrefs file), one room, messages; answers go by name to "ChatCallbackHandler-singleton" on a later frame. No socket, no address.
+// Stand-in for the Java chat plugin com.ctech.chat.lib.ChatHelper and the chat server behind it, in process: users with passwords and each room's messages (kept in ChatServer.json beside the PlayerPrefs file), one room; answers go by name to "ChatCallbackHandler-singleton" on a later frame. No socket, no address.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -85,9 +85,11 @@ namespace com.ctech.chat.lib
 			}
 			room = name;
 			Debug.Log("Chat server: " + user + " joined " + name);
+			foreach (string json in ChatServer.Messages(name))
+				Answer("MessageReceivedCallback", json);
 		}
 
-		// Every member of the room receives it, the sender too (the only member in this process).
+		// The room keeps it; every member of the room receives it, the sender too (the only member in this process).
 		public static void sendGlobalMessage(string message, bool isPrivate)
 		{
 			if (user == null || room == null)
@@ -102,7 +104,9 @@ namespace com.ctech.chat.lib
 			json["msg"] = message;
 			json["hash"] = Guid.NewGuid().ToString("N");
 			json["nick"] = user;
-			Answer("MessageReceivedCallback", JsonConvert.SerializeObject(json));
+			string text = JsonConvert.SerializeObject(json);
+			ChatServer.Keep(room, text);
+			Answer("MessageReceivedCallback", text);
 		}
 
 		static void LogOut()
@@ -133,11 +137,17 @@ namespace com.ctech.chat.lib
 		}
 	}
 
-	// The server's registered users (name -> password), in ChatServer.json in the folder of PlayerPrefs.FilePath.
+	// The server's registered users (name -> password) and each room's messages (JSON, oldest first), in ChatServer.json in the folder of PlayerPrefs.FilePath.
 	static class ChatServer
 	{
+		class Data
+		{
+			public Dictionary<string, string> users = new Dictionary<string, string>();
+			public Dictionary<string, List<string>> rooms = new Dictionary<string, List<string>>();
+		}
+
 		static string loadedPath;
-		static Dictionary<string, string> users;
+		static Data data;
 
 		static string FilePath()
 		{
@@ -146,26 +156,53 @@ namespace com.ctech.chat.lib
 			return Path.Combine(folder, "ChatServer.json");
 		}
 
-		public static Dictionary<string, string> Users()
+		static Data Load()
 		{
 			string path = FilePath();
 			if (path != loadedPath)
 			{
 				loadedPath = path;
-				users = File.Exists(path)
-					? JsonConvert.DeserializeObject<Dictionary<string, string>>(File.ReadAllText(path))
-					: new Dictionary<string, string>();
+				data = File.Exists(path)
+					? JsonConvert.DeserializeObject<Data>(File.ReadAllText(path))
+					: new Data();
 			}
-			return users;
+			return data;
+		}
+
+		static void Save()
+		{
+			File.WriteAllText(loadedPath, JsonConvert.SerializeObject(data, Formatting.Indented));
+		}
+
+		public static Dictionary<string, string> Users()
+		{
+			return Load().users;
 		}
 
 		public static bool Register(string name, string password)
 		{
 			if (Users().ContainsKey(name))
 				return false;
-			users[name] = password;
-			File.WriteAllText(loadedPath, JsonConvert.SerializeObject(users, Formatting.Indented));
+			data.users[name] = password;
+			Save();
 			return true;
+		}
+
+		public static List<string> Messages(string room)
+		{
+			List<string> messages;
+			if (!Load().rooms.TryGetValue(room, out messages))
+			{
+				messages = new List<string>();
+				data.rooms[room] = messages;
+			}
+			return messages;
+		}
+
+		public static void Keep(string room, string json)
+		{
+			Messages(room).Add(json);
+			Save();
 		}
 	}
 }

@@ -72,24 +72,14 @@ namespace UnityEngine
 			throw new AndroidJavaException("java.lang.NoSuchMethodError: no method with name='" + methodName + "' in " + standIn.Name);
 		}
 
-		// A public static field or property; an AndroidJavaObject stands for it when one is asked for.
+		// A public static field; an AndroidJavaObject stands for it.
 		public T GetStatic<T>(string fieldName)
 		{
-			object value;
 			FieldInfo field = standIn.GetField(fieldName, BindingFlags.Public | BindingFlags.Static);
-			if (field != null) {
-				value = field.GetValue(null);
-			} else {
-				PropertyInfo property = standIn.GetProperty(fieldName, BindingFlags.Public | BindingFlags.Static);
-				if (property == null) {
-					throw new AndroidJavaException("java.lang.NoSuchFieldError: no static field with name='" + fieldName + "' in " + standIn.Name);
-				}
-				value = property.GetValue(null, null);
+			if (field == null) {
+				throw new AndroidJavaException("java.lang.NoSuchFieldError: no static field with name='" + fieldName + "' in " + standIn.Name);
 			}
-			if (typeof(T) == typeof(AndroidJavaObject)) {
-				return (T)(object)(value == null ? null : new AndroidJavaObject());
-			}
-			return (T)value;
+			return (T)(object)(field.GetValue(null) == null ? null : new AndroidJavaObject());
 		}
 	}
 

@@ -38,10 +38,5 @@ namespace UnityEngine
 	}
 }
 
-namespace UnityEngine.UI
-{
-	// The scripts import this namespace but use none of its types.
-	internal static class Unused
-	{
-	}
-}
+// The scripts import this namespace but use none of its types.
+namespace UnityEngine.UI { }

@@ -131,17 +131,10 @@ namespace UnityEngine {
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
 		}
 
-		// Lookups see active objects only. A name with '/' is a path of names down the hierarchy.
+		// Lookups see active objects only.
 		public static GameObject Find(string name) {
-			string[] path = name.Trim('/').Split('/');
 			foreach (GameObject go in Engine.ActiveObjects()) {
-				Transform t = go.transform;
-				int i = path.Length - 1;
-				while (i >= 0 && t != null && t.name == path[i]) {
-					t = t.parent;
-					i--;
-				}
-				if (i < 0 && (t == null || !name.StartsWith("/")))
+				if (go.name == name)
 					return go;
 			}
 			return null;

@@ -5,21 +5,12 @@ namespace UnityEngine
 {
 	public class AudioSource : Behaviour
 	{
-		bool playing;
-
-		public bool isPlaying
-		{
-			get { return playing; }
-		}
-
 		public void Play()
 		{
-			playing = true;
 		}
 
 		public void Stop()
 		{
-			playing = false;
 		}
 	}
 
@@ -60,17 +51,7 @@ namespace UnityEngine
 
 	public class Animation : Behaviour
 	{
-		bool playing;
-
-		// The default clip, the one Play() plays.
-		public AnimationClip clip;
-
-		public bool isPlaying
-		{
-			get { return playing; }
-		}
-
-		// No clips are loaded here: none is found by name.
+		// No clips are loaded here: none is found by name, and nothing plays.
 		public AnimationClip GetClip(string name)
 		{
 			return null;
@@ -78,13 +59,11 @@ namespace UnityEngine
 
 		public bool Play()
 		{
-			playing = clip != null;
-			return playing;
+			return false;
 		}
 
 		public void Stop()
 		{
-			playing = false;
 		}
 	}
 
@@ -135,13 +114,7 @@ namespace UnityEngine
 
 	public class ParticleSystem : Component
 	{
-		bool playing;
 		bool emission = true;
-
-		public bool isPlaying
-		{
-			get { return playing; }
-		}
 
 		public bool enableEmission
 		{
@@ -151,12 +124,10 @@ namespace UnityEngine
 
 		public void Play()
 		{
-			playing = true;
 		}
 
 		public void Stop()
 		{
-			playing = false;
 		}
 	}
 

@@ -62,11 +62,6 @@ namespace UnityEngine
 			}
 		}
 
-		public static int GetInt(string key)
-		{
-			return GetInt(key, 0);
-		}
-
 		public static int GetInt(string key, int defaultValue)
 		{
 			object value;
@@ -118,18 +113,6 @@ namespace UnityEngine
 			Save();
 		}
 
-		public static bool HasKey(string key)
-		{
-			return values.ContainsKey(key);
-		}
-
-		public static void DeleteKey(string key)
-		{
-			if (values.Remove(key)) {
-				Save();
-			}
-		}
-
 		public static void Save()
 		{
 			if (string.IsNullOrEmpty(filePath)) {
@@ -148,11 +131,6 @@ namespace UnityEngine
 		public static void Log(object message)
 		{
 			System.Console.WriteLine(Text(message));
-		}
-
-		public static void LogWarning(object message)
-		{
-			System.Console.WriteLine("Warning: " + Text(message));
 		}
 
 		public static void LogError(object message)

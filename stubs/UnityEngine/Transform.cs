@@ -151,22 +151,13 @@ namespace UnityEngine {
 			get { return children.Count; }
 		}
 
-		// A name, or a path of names with '/', below this transform; inactive children are found too.
+		// A child by name; inactive children are found too.
 		public Transform Find(string name) {
-			Transform t = this;
-			foreach (string part in name.Split('/')) {
-				Transform next = null;
-				foreach (Transform child in t.children) {
-					if (child.name == part) {
-						next = child;
-						break;
-					}
-				}
-				if (next == null)
-					return null;
-				t = next;
+			foreach (Transform child in children) {
+				if (child.name == name)
+					return child;
 			}
-			return t;
+			return null;
 		}
 
 		public Transform FindChild(string name) {
