@@ -195,7 +195,7 @@ public class ChatManagerGUI : MonoBehaviour
 			m_showmsgs = true;
 			sendButton.gameObject.SetActive (true);			
 		}
-		else if (ChatManager.SharedInstance().Status == ConnectionStatus.NOT_SIGNED_UP_YET)
+		else if (ChatManager.SharedInstance().Status == ConnectionStatus.NOT_SIGNED_UP_YET || ChatManager.SharedInstance().Status == ConnectionStatus.USERNAME_NOT_AVAILABLE)
 		{
 			signupPopup.SetActive (true);
 		}

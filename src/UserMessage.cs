@@ -26,6 +26,11 @@ public class UserMessage : MonoBehaviour
 		init ();
 		wrapMessageText ();
 		updateBackgroundScale ();
+		// The content is measured once the bubble is wrapped and scaled.
+		// Needs an object named ScrollableArea in the scene, or go is null.
+		GameObject go = GameObject.Find("ScrollableArea");
+		tk2dUIScrollableArea sArea = go.GetComponent<tk2dUIScrollableArea>();
+		sArea.ContentLength = sArea.MeasureContentLength();
 		// strTime is epoch milliseconds and is read as UTC from 1970.
 		m_time = new System.DateTime(1970, 1, 1).AddMilliseconds(double.Parse(strTime));
 	}
@@ -67,11 +72,6 @@ public class UserMessage : MonoBehaviour
 		Color usernameColor = isUserMessage ? Color.green : Color.blue;
 		usernameText.color = usernameColor;
 		timeText.color = usernameColor;
-
-		// Needs an object named ScrollableArea in the scene, or go is null.
-		GameObject go = GameObject.Find("ScrollableArea");
-		tk2dUIScrollableArea sArea = go.GetComponent<tk2dUIScrollableArea>();
-		sArea.ContentLength = sArea.MeasureContentLength();
 	}
 	
 	void wrapMessageText()

@@ -101,16 +101,27 @@ public class tk2dUIScrollableArea : MonoBehaviour
 	public float Value;
 	public float ContentLength;
 
-	// The height spanned by the content's children (their local y), or the set length if there is no content.
+	// The height spanned by the content's children (their local y and the bounds of the renderers on
+	// their parts), or the set length if there is no content.
 	public float MeasureContentLength()
 	{
 		if (contentContainer == null || contentContainer.transform.childCount == 0)
 			return ContentLength;
+		Transform content = contentContainer.transform;
 		float top = float.MinValue, bottom = float.MaxValue;
-		foreach (Transform child in contentContainer.transform)
+		foreach (Transform child in content)
 		{
 			top = Mathf.Max(top, child.localPosition.y);
 			bottom = Mathf.Min(bottom, child.localPosition.y);
+			foreach (Transform part in child)
+			{
+				Renderer r = part.GetComponent<Renderer>();
+				if (r == null)
+					continue;
+				Bounds b = r.bounds;
+				top = Mathf.Max(top, content.InverseTransformPoint(b.center + b.extents).y);
+				bottom = Mathf.Min(bottom, content.InverseTransformPoint(b.center - b.extents).y);
+			}
 		}
 		return top - bottom;
 	}

@@ -93,6 +93,24 @@ public class ChatRuleTests
 		Assert.True(lines.Length > 1);
 		Assert.Equal(sent.Trim(), string.Join(" ", lines).Trim());
 		Assert.Equal(lines.Length * 11.25f, bubbles[0].backgroundSprite.transform.localScale.y);
+		// The scroll area is measured with the bubble wrapped, so it reaches the message's last line.
+		tk2dUIScrollableArea area = GameObject.Find("ScrollableArea").GetComponent<tk2dUIScrollableArea>();
+		Assert.Equal(area.MeasureContentLength(), area.ContentLength);
+	}
+
+	[Fact]
+	public void ChatOpenedAgainAfterATakenNameShowsTheSignUp()
+	{
+		Play play = new Play();
+		play.RunHere("wait 1", "tap Chat", "wait 1", "type alice", "tap SignUp", "wait 1");
+		Play other = new Play();
+		other.PrefsFile = Path.Combine(play.Folder, "Other.json");
+		other.RunHere("wait 1", "tap Chat", "wait 1", "type alice", "tap SignUp", "wait 1");
+		// The chat scene loads again, as the menu's Chat button loads it.
+		Application.LoadLevel("New-ChatUI");
+		Engine.Frame(Runner.FrameTime);
+		Engine.Frame(Runner.FrameTime);
+		Assert.Equal("SignUpPopup", string.Join(", ", Parts.OpenPanels()));
 	}
 
 	[Fact]

@@ -279,6 +279,8 @@ namespace Chat
             }
 
             list.Add(message);
+            if (list.Count > m_messageMaxCount)
+                list.RemoveAt(0);
             return true;
         }
     }
