@@ -23,19 +23,18 @@ public class HealthScript : MonoBehaviour {
 			return;
 		}
 
-		// The offset drops by 0.01 on every OnGUI call, and OnGUI can run several times a frame,
-		// so the bar keeps moving up the screen.
-		positionOffset = new Vector2(positionOffset.x, positionOffset.y - 0.01f);
+		// The bar is drawn 0.01 above the set offset.
+		Vector2 offset = new Vector2(positionOffset.x, positionOffset.y - 0.01f);
 
 		var healthOrigin = Camera.main.WorldToScreenPoint(transform.position);
 		// GUI Y counts down from the top and screen Y counts up, so it is flipped.
 		healthOrigin.y = Screen.height - healthOrigin.y;
 		
 		if (renderObject.renderer != null && renderObject.renderer.isVisible) {
-			GUI.DrawTexture(new Rect(healthOrigin.x + positionOffset.x, healthOrigin.y + positionOffset.y, width, height + 4f), bgTexture, ScaleMode.StretchToFill, true, 0);
+			GUI.DrawTexture(new Rect(healthOrigin.x + offset.x, healthOrigin.y + offset.y, width, height + 4f), bgTexture, ScaleMode.StretchToFill, true, 0);
 			// health is taken as a fraction: 0.5 fills 14 of the 28-pixel width. Values above 1
 			// draw past the background.
-			GUI.DrawTexture(new Rect(healthOrigin.x + positionOffset.x, healthOrigin.y + positionOffset.y + 2f, width*health, height), barTexture, ScaleMode.StretchToFill, true, 0);
+			GUI.DrawTexture(new Rect(healthOrigin.x + offset.x, healthOrigin.y + offset.y + 2f, width*health, height), barTexture, ScaleMode.StretchToFill, true, 0);
 		}
 
 	}

@@ -342,7 +342,7 @@ public class HudScript : MonoBehaviour {
 		if(PreferenceManager.getAirStrikeLevel()>12)
 		{
 			pAirstrikePower=99;
-		}else if(PreferenceManager.getAirStrikeLevel()>12)
+		}else if(PreferenceManager.getAirStrikeLevel()>6)
 		{
 			pAirstrikePower=66;
 		}else {
@@ -351,7 +351,7 @@ public class HudScript : MonoBehaviour {
 		if(PreferenceManager.getInvisiabilityLevel()>12)
 		{
 			pInvulPower=99;
-		}else if(PreferenceManager.getInvisiabilityLevel()>12)
+		}else if(PreferenceManager.getInvisiabilityLevel()>6)
 		{
 			pInvulPower=66;
 		}else {
@@ -360,7 +360,7 @@ public class HudScript : MonoBehaviour {
 		if(PreferenceManager.getMinesLevel()>12)
 		{
 			pMinesPower=99;
-		}else if(PreferenceManager.getMinesLevel()>12)
+		}else if(PreferenceManager.getMinesLevel()>6)
 		{
 			pMinesPower=66;
 		}else {
@@ -565,6 +565,7 @@ public class HudScript : MonoBehaviour {
             aim.SetActive(true);
         }
         crossHair.SetActive(true);
+        enemyhealthBarsVisible(true);
         Methods.resumeGame();
         disableEnableHudCamera();
 

@@ -213,10 +213,13 @@ public class LevelCompleteFailScript : MonoBehaviour {
 
 	/// <summary>
 	/// Stats pulse in a fixed chain: mission, headshots, score, then coin and cash, each step
-	/// starting from the previous one's completion.
+	/// starting from the previous one's completion. The first waits 0.5 s of real time, as the
+	/// tweens run while the game is paused by time scale.
 	/// </summary>
 	IEnumerator StatAnimate(){
-		yield return new WaitForSeconds(0.5f);
+		float start = Time.realtimeSinceStartup;
+		while (Time.realtimeSinceStartup < start + 0.5f)
+			yield return null;
 
 		LeanTween.scale(MissionCount, Vector3.one * 2, CountsAnimDuration).setOnComplete(() => {
 		    LeanTween.scale(MissionCount, Vector3.one, CountsAnimDuration).setOnComplete(HeadshotCountAnim).setUseEstimatedTime(true);

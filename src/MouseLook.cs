@@ -757,7 +757,7 @@ public class MouseLook : MonoBehaviour {
                         animateBloodSplat(hit.point);
                     }
 				}else{
-					if(enemy.health<d && enemy.health >0 )
+					if(isHeadSHot && enemy.health<d && enemy.health >0 )
 					{
 						Constants.HeadShots++;
 					}
@@ -928,6 +928,8 @@ public class MouseLook : MonoBehaviour {
 		killShotBullet.transform.position = origPos;
 		killShotBullet.SetActive (false);
 		hud.crossHair.SetActive (true);
+		hud.hudItems.SetActive (true);
+		hud.gameItems.SetActive (true);
 	}
 
 	/// <summary>

@@ -286,10 +286,10 @@ public class PlayerScript : MonoBehaviour {
 		
 		string nameOfTarget = targetTransform.name;
 		// The last character of the target name must be a digit, for example "Point3" gives 3 and
-		// index 2. A final 0 or 8 gives index -1, and a non-digit fails to parse.
+		// index 2. A final 0 or 8 gives index 7, 9 gives 0, and a non-digit fails to parse.
 		nameOfTarget = GetLast(nameOfTarget, 1);
 		int lastDigit = System.Int32.Parse(nameOfTarget);
-		GunsCheckPoint[(lastDigit % 8) - 1].HideCheckPointGun();
+		GunsCheckPoint[(lastDigit + 7) % 8].HideCheckPointGun();
 		
 		
 		

@@ -26,12 +26,12 @@ public class SingeltonBase<T> : MonoBehaviour where T : Component {
 	public virtual void Awake()
 	{
 		// The object survives scene loads. A later duplicate's object is destroyed, so only the
-		// first instance stays.
+		// first instance stays; the instance that Instance already found is not a duplicate.
 		DontDestroyOnLoad(this.gameObject);
 		
 		if( _instance == null )
 			_instance = this as T;
-		else
+		else if( _instance != this )
 			Destroy(this.gameObject);
 	}
 }

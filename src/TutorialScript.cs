@@ -215,6 +215,8 @@ public class TutorialScript : MonoBehaviour {
 
     void onZoomIn() {
         hud.OnResumePressed();
+        // The arrow's bob is stopped, as the zoom-out step starts a new one on the same arrow.
+        LeanTween.cancel(zoomArrow);
         zoomArrow.SetActive(false);
         zoomPanel.SetActive(false);
         btnZoom.collider.enabled = false;

@@ -92,6 +92,17 @@ public class LevelTests
 	}
 
 	[Fact]
+	public void PowersAtUpgradeLevel8CostTwoThirdsOfThePowerBar()
+	{
+		string output = new Play("{\"LevelNumber\":2,\"GameTutorialShown\":1,\"StoreTutorialShown\":1,\"IsEnemey2\":1,"
+			+ "\"AirStrikeLevel\":8,\"InvisiabilityLevel\":8}").Run(Commands(Start, "tap TotalUnitsOk", "wait 6",
+			"tap Shield", "tap AirStrike", "tap Power", "tap AirStrike", "wait 2"));
+		// The shield leaves a third: the air strike fires only after the refill, one salvo of three.
+		Assert.Contains("CurrentFires3", output);
+		Assert.DoesNotContain("CurrentFires4", output);
+	}
+
+	[Fact]
 	public void PauseStopsTheLevelAndQuitGoesToTheMenu()
 	{
 		string output = new Play(Level2Seen).Run(Commands(Start, "tap TotalUnitsOk", "key Escape", "show",

@@ -22,7 +22,8 @@ public class TutorialTests
 			"wait 5", "show", "tap Shield",
 			"wait 7", "show", "tap Laser",
 			"wait 6", "show", "tap TutorialOk" });
-		// The two paratroopers; the last kill is a slow-motion kill shot that hides the HUD.
+		// The two paratroopers; the last kill is a slow-motion kill shot that hides the HUD while it
+		// plays.
 		for (int i = 0; i < 6; i++)
 			commands.AddRange(Shoot);
 		commands.AddRange(new string[] { "wait 4", "show", "tap TutorialOk", "wait 12", "show",
@@ -36,6 +37,8 @@ public class TutorialTests
 		Assert.Equal("LEVEL COMPLETE", Play.Value(output, "text WinText"));
 		Assert.Equal(2, Play.Number(output, "level"));
 		Assert.Equal(1, (int)JObject.Parse(play.Prefs())["GameTutorialShown"]);
+		// The HUD is back once the kill shot has played, with no enemy left.
+		Assert.Contains("text EnemiesLeft: 0", output);
 		// Every button the tutorial turned off is back on level 2.
 		Assert.Matches("(?m)^Shield AirStrike Laser Torpedo Health Power Pause Fire Zoom$", output);
 	}
