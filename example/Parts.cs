@@ -284,7 +284,7 @@ public static class Parts
 		Transform gu = s.GunUpgradePanel.transform;
 		s.btnUpgradeGunDamage = Button("UpgradeDamage", gu, root, null);
 		s.txtGunDamageCost = Text("DamageCost", gu);
-		s.txtGunUpgradeCost = Text("NextDamageCost", gu);
+		s.txtGunUpgradeCost = Text("UpgradeCost", gu);
 		s.txtCurrentDamage = Text("CurrentDamage", gu);
 		s.txtNextDamage = Text("NextDamage", gu);
 		s.GunBuyPanel = Inactive("GunBuy", g);

@@ -9,11 +9,11 @@ public class FuelPushServiceHandler : MonoBehaviour {
 
     void Start()
     {
-        // Destroy is deferred to the end of the frame, so a duplicate still runs the rest of
-        // Start.
+        // Destroy is deferred to the end of the frame, so a duplicate returns here at once.
         if (GameObject.FindGameObjectsWithTag("FuelServiceManager").Length > 1)
         {
             Destroy(this.gameObject);
+            return;
         }
 
         DontDestroyOnLoad(this.gameObject);

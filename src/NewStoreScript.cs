@@ -141,9 +141,8 @@ public class NewStoreScript : MonoBehaviour
             return;
         }
 
-        // The cost shown here always belongs to gun id 1, whichever gun the carousel is showing.
-        // checkGunsUnlocked overwrites it for the current gun.
-        txtGunDamageCost.text = getGunDamagePrice(1).ToString();
+        // The cost shown here belongs to the gun the carousel is showing.
+        txtGunDamageCost.text = getGunDamagePrice(gunMoveCounter + 1).ToString();
 
         Debug.Log("gun upgrade" + Constants.isEnergyBarTweening);
         // The tutorial events fire only until the store tutorial has been shown. They fire before
@@ -200,10 +199,9 @@ public class NewStoreScript : MonoBehaviour
     }
 
     /// <summary>
-    /// This method steps the carousel to gunMoveCounter 1, which is gun id 3, the gun the offer is
-    /// about. From 0 it moves right once. From 1 it stays where it is after one left and no right,
-    /// so it ends on 0. From 2 it moves left twice and ends on 0. Any other counter leaves the
-    /// carousel where it is.
+    /// This method steps the carousel to gunMoveCounter 2, which is gun id 3, the gun the offer is
+    /// about. From 0 it moves right twice, from 1 right once, and from a higher counter left until
+    /// it reaches 2.
     /// </summary>
     void onWeaponBuyYes()
     {
@@ -214,15 +212,16 @@ public class NewStoreScript : MonoBehaviour
         if (gunMoveCounter == 0)
         {
             onGunRightPressed();
+            onGunRightPressed();
         }
         else if (gunMoveCounter == 1)
         {
-            onGunLeftPressed();
+            onGunRightPressed();
         }
-        else if (gunMoveCounter == 2)
+        else
         {
-            onGunLeftPressed();
-            onGunLeftPressed();
+            for (int i = gunMoveCounter; i > 2; i--)
+                onGunLeftPressed();
         }
     }
 
@@ -252,8 +251,7 @@ public class NewStoreScript : MonoBehaviour
                 tweenPlay();
                 SingeltonBase<GAManager>.Instance.LogDesignEvent("SplashStart:LoadingStart:LoadingEnd:MainMenuScreen:PlayButtonMainMenu:LevelScreen:Level" + PreferenceManager.getLevelNumber().ToString() + ":PlayButton");
 
-                // The else branch loads LoadingScene at once. tweenPlay, started above, also loads
-                // it when its tweens finish, so the scene load can be requested twice.
+                // tweenPlay, started above, loads LoadingScene when its tweens finish.
                 if (Constants.StoreFromMenu)
                 {
                     Constants.Current_Scene = Constants.Android_Scene.GAMEPLAY;
@@ -262,7 +260,6 @@ public class NewStoreScript : MonoBehaviour
                 {
                     Debug.Log("Scene name changed");
                     Constants.Current_Scene = Constants.Android_Scene.LOADING;
-                    Application.LoadLevel("LoadingScene");
                 }
             }
         }
@@ -624,7 +621,7 @@ public class NewStoreScript : MonoBehaviour
                 // The price paid becomes the base for the next damage price, which
                 // getGunDamagePrice multiplies by the gun's GunDamagePriceStep.
                 PreferenceManager.setGunDamagePrice(gunMoveCounter + 1, price);
-                txtGunUpgradeCost.text = getGunDamagePrice(gunMoveCounter + 1).ToString();
+                txtGunDamageCost.text = getGunDamagePrice(gunMoveCounter + 1).ToString();
                 updateDamageBar(gunMoveCounter + 1);
                 gunFullyUpgraded(gunMoveCounter + 1);
                 Methods.playSound(upgradeSound);
@@ -632,9 +629,7 @@ public class NewStoreScript : MonoBehaviour
             }
             else
             {
-                // The gun number in this event is gunMoveCounter - 1. That is two less than the
-                // one-based id used by other events in this class.
-                Constants.EventStringStore += "Gun" + (gunMoveCounter - 1).ToString() + ":Price" + price.ToString() + ":Buy:AddCash:";
+                Constants.EventStringStore += "Gun" + (gunMoveCounter + 1).ToString() + ":Price" + price.ToString() + ":Buy:AddCash:";
                 Constants.CashSelected = true;
                 Constants.isFromCashBought = true;
                 Constants.beforePlusScene = Constants.Current_Scene;
@@ -677,7 +672,7 @@ public class NewStoreScript : MonoBehaviour
             }
             else
             {
-                Constants.EventStringStore += "Gun" + (gunMoveCounter - 1).ToString() + ":Price" + STATCONSTANTS.gunCoinPrice[gunMoveCounter].ToString() + ":Buy:AddGems:";
+                Constants.EventStringStore += "Gun" + (gunMoveCounter + 1).ToString() + ":Price" + STATCONSTANTS.gunCoinPrice[gunMoveCounter].ToString() + ":Buy:AddGems:";
                 Constants.CashSelected = false;
                 Constants.isFromCashBought = true;
                 Constants.beforePlusScene = Constants.Current_Scene;
@@ -741,7 +736,7 @@ public class NewStoreScript : MonoBehaviour
                 Constants.Current_Scene = Constants.Android_Scene.STORE_SHIPUPGRADE;
                 panelGunUpgrade.gameObject.SetActive(false);
                 panelShipUpgrade.gameObject.SetActive(true);
-                txtHealthUpgradeCost.text = getHealthCost().ToString();
+                txtHealthUpgradeCost.text = (isHealthSelected ? getHealthCost() : getVoltCost()).ToString();
                 Debug.Log("1SN");
 
                 break;
@@ -751,7 +746,7 @@ public class NewStoreScript : MonoBehaviour
                 panelShipUpgrade.gameObject.SetActive(false);
                 panelSpecialUpgrade.gameObject.SetActive(true);
                 panelGunUpgrade.gameObject.SetActive(false);
-                txtSpecialUpgradeCost.text = getInvulCost().ToString();
+                txtSpecialUpgradeCost.text = (isShield ? getInvulCost() : isAirStrike ? getAirCost() : getLaserCost()).ToString();
                 Debug.Log("2SN");
                 break;
 
@@ -784,7 +779,7 @@ public class NewStoreScript : MonoBehaviour
                 panelShipUpgrade.gameObject.SetActive(false);
                 panelGunUpgrade.gameObject.SetActive(true);
                 panelSpecialUpgrade.SetActive(false);
-                txtGunDamageCost.text = getGunDamagePrice(PreferenceManager.getSelectedGun()).ToString();
+                txtGunDamageCost.text = getGunDamagePrice(gunMoveCounter + 1).ToString();
                 Debug.Log("2SP");
 
 
@@ -795,7 +790,7 @@ public class NewStoreScript : MonoBehaviour
                 Constants.Current_Scene = Constants.Android_Scene.STORE_SHIPUPGRADE;
                 panelSpecialUpgrade.SetActive(false);
                 panelShipUpgrade.SetActive(true);
-                txtHealthUpgradeCost.text = getHealthCost().ToString();
+                txtHealthUpgradeCost.text = (isHealthSelected ? getHealthCost() : getVoltCost()).ToString();
                 Debug.Log("3SP");
                 break;
         }
@@ -1065,7 +1060,7 @@ public class NewStoreScript : MonoBehaviour
         // The bar swells to a y scale of 3 and springs back once, over 0.25 seconds per leg. Only
         // when that finishes does reduceEnergyBar shrink it to the new energy level. The scene
         // load is chained onto the end of these tweens.
-        LeanTween.scale(topBar.energyBar, new Vector3(tempLocalScale.x, 3f, tempLocalScale.z), 0.25f).setRepeat(1).setLoopClamp().setOnComplete(reduceEnergyBar);
+        LeanTween.scale(topBar.energyBar, new Vector3(tempLocalScale.x, 3f, tempLocalScale.z), 0.25f).setRepeat(2).setLoopPingPong().setOnComplete(reduceEnergyBar);
         Debug.Log("tween startedbar");
     }
 

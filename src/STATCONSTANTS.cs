@@ -69,7 +69,7 @@ public class STATCONSTANTS
 
     // Base Gun Upgrade Prices
     public static readonly float[] GunRateUpgrade = {1.0f, 1.75f, 2.5f, 3.25f};
-    public static readonly float[] GunRateBasePrice = {600, 800, 1200, 1400, 1600, 1800, 2000, 22000};
+    public static readonly float[] GunRateBasePrice = {600, 800, 1200, 1400, 1600, 1800, 2000, 2200};
     public static readonly float[] GunRatePriceStep = { 310, 420, 535, 680, 790, 900, 1010, 1120 };
 
     // guns max level
@@ -83,7 +83,7 @@ public class STATCONSTANTS
     public static readonly float[] GunMinReloadTime = {1f, 1f, 1f, 1f};
     public static readonly float[] GunMaxReloadTime = {5f, 5f, 5f, 5f};
     public static readonly float[] GunMinRateOfFire = {6, 12, 20, 28, 34};
-    public static readonly float[] GunMaxRateOfFire = {12, 20, 28, 34, 32};
+    public static readonly float[] GunMaxRateOfFire = {12, 20, 28, 34, 42};
     public static readonly float[] GunRateOfFireBasePrice = {600, 800, 1200, 1400};
     public static readonly float[] GunRateOfFirePriceStep = {310, 420, 535, 680};
 

@@ -53,12 +53,12 @@ public class StoreTutorial : MonoBehaviour {
 	
 	void OnEnable()
 	{
-		// Once the tutorial has been shown, this object turns itself off. OnDisable then removes
-		// the handlers added below.
+		// Once the tutorial has been shown, this object turns itself off and adds no handlers.
 		if(PreferenceManager.getStoreTutorialShown())
 		{
 			// NEW TUTORIAL SHOWN HIDE THIS AGAIN!
 			this.gameObject.SetActive(false);
+			return;
 		}else{
 			// Every store button is locked so only the highlighted step can be pressed.
 			disableColliders();

@@ -29,7 +29,7 @@ public class StoreTests
 		Assert.Contains("cash: 200\n", shows[1]);
 		Assert.Contains("text Cash: 200\n", shows[1]);
 		Assert.Contains("text Coins: 65\n", shows[1]);
-		Assert.Contains("text NextDamageCost: 1120\n", shows[1]);
+		Assert.Contains("text DamageCost: 1120\n", shows[1]);
 		// 1120 > 200: the cash list opens; closed, the store is where it was and Prev works.
 		Assert.Contains("open: TopUp, CashList, Store, StoreGuns\n", shows[2]);
 		Assert.Contains("screen: STORE_GUNUPGRADE\n", shows[3]);
@@ -135,6 +135,37 @@ public class StoreTests
 	}
 
 	[Fact]
+	public void TheOfferYesShowsTheOfferedGun()
+	{
+		string output = new Play("{" + Seen + ",\"LevelNumber\":4}").Run("wait 1", "tap Store", "tap OfferYes", "show");
+		Assert.Equal(STATCONSTANTS.gunNames[2], Play.Value(output, "text GunTitle"));
+		Assert.Equal("76", Play.Value(output, "text GunPrice"));
+	}
+
+	[Fact]
+	public void TheGunPanelShowsTheDamagePriceOfTheGunOnShow()
+	{
+		// Gun 2 (first damage price 800) bought, gun 1 (250) selected.
+		string output = new Play("{" + Seen + ",\"IsGunUnLocked2\":1}").Run("wait 1", "tap Store", "tap GunPanel",
+			"tap GunRight", "tap Next", "tap Prev", "show", "tap Prev", "tap GunPanel", "show");
+		string[] shows = Shows(output);
+		Assert.Contains("text DamageCost: 800\n", shows[1]);
+		Assert.Contains("text DamageCost: 800\n", shows[2]);
+	}
+
+	[Fact]
+	public void NextAndPrevShowThePriceOfTheChosenTab()
+	{
+		// Volt 7 (not health 100), laser 13 (not shield 9).
+		string output = new Play("{" + Seen + "}").Run("wait 1", "tap Store", "tap HeliPanel", "tap VoltTab", "tap Next",
+			"tap LaserTab", "tap Prev", "show", "tap Prev", "tap Next", "show", "tap Next", "show");
+		string[] shows = Shows(output);
+		Assert.Contains("text HeliCost: 7\n", shows[1]);
+		Assert.Contains("text HeliCost: 7\n", shows[2]);
+		Assert.Contains("text SpecialCost: 13\n", shows[3]);
+	}
+
+	[Fact]
 	public void AReopenedStoreChargesOnceATap()
 	{
 		// Closed by the back key and opened again from the level map (issue 7, mend 1).
@@ -142,5 +173,12 @@ public class StoreTests
 			"wait 1", "tap Level1", "key Escape", "tap Level1", "tap GunPanel", "tap UpgradeDamage", "tap HeliPanel",
 			"tap UpgradeHeli", "show");
 		Assert.Equal(1000 - 250 - 100, Play.Number(output, "cash"));
+	}
+
+	[Fact]
+	public void BackLeavesTheStoreAfterItsTutorial()
+	{
+		string output = new Play("{" + Seen + "}").Run("wait 1", "tap Store", "tap GunPanel", "tap Back", "tap Back", "show");
+		Assert.Equal("LEVELSELECT", Play.Value(output, "screen"));
 	}
 }
