@@ -251,7 +251,8 @@ public class NewStoreScript : MonoBehaviour
                 tweenPlay();
                 SingeltonBase<GAManager>.Instance.LogDesignEvent("SplashStart:LoadingStart:LoadingEnd:MainMenuScreen:PlayButtonMainMenu:LevelScreen:Level" + PreferenceManager.getLevelNumber().ToString() + ":PlayButton");
 
-                // tweenPlay, started above, loads LoadingScene when its tweens finish.
+                // The else branch loads LoadingScene at once. tweenPlay, started above, also loads
+                // it when its tweens finish, so the scene load can be requested twice.
                 if (Constants.StoreFromMenu)
                 {
                     Constants.Current_Scene = Constants.Android_Scene.GAMEPLAY;
@@ -260,6 +261,7 @@ public class NewStoreScript : MonoBehaviour
                 {
                     Debug.Log("Scene name changed");
                     Constants.Current_Scene = Constants.Android_Scene.LOADING;
+                    Application.LoadLevel("LoadingScene");
                 }
             }
         }
