@@ -60,11 +60,11 @@ public class AirStrikeScript : MonoBehaviour {
 
     public void resetPowerSettings() {
         bombsDropped = false;
+        setPowerDetails();
         // mTotalPlanes must not exceed planes.Length, which caps it at four.
         for (int i = 0; i < mTotalPlanes; i++) {
             planes[i].SetActive(true);
         }
-        setPowerDetails();
     }
 	
 	IEnumerator moveJets(GameObject Jetplane){

@@ -28,7 +28,9 @@ public class ArtilleryFire : MonoBehaviour {
 		blast.Stop ();
 		blast.gameObject.SetActive(false);
 		target = getTarget ();
-		distance = getDistance ();
+		if (target != null) {
+			distance = getDistance ();
+		}
 
 		Constants.CURRENT_FIRES++;
         Debug.Log("CurrentFires" + Constants.CURRENT_FIRES);
@@ -101,13 +103,12 @@ public class ArtilleryFire : MonoBehaviour {
             return null;
         }
 
-        // temp[1] is read when the first enemy is hidden; with only one enemy that index is past
-        // the end.
+        // temp[1] is taken when the first enemy is hidden; a lone enemy is taken even when hidden.
         if (!PreferenceManager.getGameTutorialShowin()) {
             if (temp[0].GetComponent<HealthScript>().renderObject.renderer.isVisible) {
                 return temp[0];
             } else {
-                return temp[1];
+                return temp.Length > 1 ? temp[1] : temp[0];
             }
         } else {
             return getTargetVisible(temp);

@@ -40,8 +40,7 @@ public class CrocodileAnimator : MonoBehaviour {
         _AnimationClip = _Animation.GetClip(AnimationState_AnimationClip_Mapping[state]);
         // Setting a wrap mode changes the shared clip, so the next play of it keeps this mode.
         _AnimationClip.wrapMode = looping ? WrapMode.Loop : WrapMode.Default;
-        // Play() with no name plays the component's default clip, not the one looked up above.
-        _Animation.Play();
+        _Animation.Play(AnimationState_AnimationClip_Mapping[state]);
     }
 
     public void StopAnimation()

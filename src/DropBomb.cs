@@ -44,6 +44,12 @@ public class DropBomb : MonoBehaviour
 
     void OnTriggerEnter(Collider collision)
     {
+        // One pass drops one set of bombs, however many colliders the plane touches.
+        if (bombsDropped)
+        {
+            return;
+        }
+        bombsDropped = true;
 
         // The bomb count comes from AirParent, not from the local mTotalBombs field.
         for (int i = 0; i < AirParent.mTotalBombs; i++)

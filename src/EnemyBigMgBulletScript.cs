@@ -57,10 +57,11 @@ public class EnemyBigMgBulletScript : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Stops homing so a detonating missile no longer moves.
+	/// Stops both flights so a detonating missile no longer moves.
 	/// </summary>
 	IEnumerator explodeRoutine() {
 		StopCoroutine("followFireRoutine");
+		StopCoroutine("straightFireRoutine");
 		
 		meshRenderer.enabled = false;
 		blast.emit = true;

@@ -13,6 +13,8 @@ public class EnemyCopterScript : EnemyScript {
 		Constants.killBonus += Methods.getRandomNumber (17, 20);
         Constants.KillCountCopter++;
 		StopCoroutine ("rotateAroundPlayer");
+		// The tag changes so lookups by the "enemy" tag skip the falling body.
+		gameObject.tag = "dead";
 		LeanTween.rotateY (this.gameObject, 360 * 3, 3f);
 		LeanTween.moveY (this.gameObject, -10f, 3f);
 		StartCoroutine ("showParticles");

@@ -55,8 +55,8 @@ public class EnemyRocketScript : MonoBehaviour
 	
 	IEnumerator explodeRoutine(){
 		
-		// Only the homing loop is stopped here; Recycle is expected to end the straight loop.
 		StopCoroutine("followFireRoutine");
+		StopCoroutine("straightFireRoutine");
 		meshRenderer.enabled=false;
         blast.gameObject.SetActive(true);
 		blast.Play();

@@ -81,6 +81,8 @@ public class EnemySoldierScript:EnemyScript{
 	}
 	
 	public override void playDeathAnimation(){
+		// Stops the parachute descent, so a soldier killed before landing never lands and fires.
+		LeanTween.cancel(gameObject);
 		LeanTween.moveY(gameObject,transform.position.y-0.8f,0.5f);
         Constants.KillCountSoldiers++;
 		SingeltonBase<GAManager>.Instance.LogDesignEvent("Level" + PreferenceManager.getLevelNumber().ToString() + ":SoldiersKilled" + Constants.KillCountSoldiers.ToString());

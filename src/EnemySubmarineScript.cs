@@ -41,12 +41,12 @@ public class EnemySubmarineScript : EnemyScript
 
 
     /// <summary>
-    /// Raises KillCountSubmarine, while the logged event carries KillCountAdmiralShip.
+    /// Raises KillCountSubmarine and logs it.
     /// </summary>
     public override void playDeathAnimation()
     {
         Constants.KillCountSubmarine++;
-        SingeltonBase<GAManager>.Instance.LogDesignEvent("Level" + PreferenceManager.getLevelNumber() + ":AdmiralShipDestroyed" + Constants.KillCountAdmiralShip);
+        SingeltonBase<GAManager>.Instance.LogDesignEvent("Level" + PreferenceManager.getLevelNumber() + ":SubmarineDestroyed" + Constants.KillCountSubmarine);
         base.playDeathAnimation();
 
         Methods.playParticles(particlesE, true);

@@ -1,15 +1,17 @@
 using UnityEngine;
+using System.Collections;
 
 public class F22Script : MonoBehaviour {
 
     public Transform[] WayPoints;
 
 	// Use this for initialization
-	void Start () {
+	IEnumerator Start () {
         while (true)
         {
-            // This loop has no exit or yield, so Start never returns while it runs.
+            // Start runs as a coroutine, so the loop yields a frame after each step.
             iTween.PutOnPath(gameObject, WayPoints, 1);
+            yield return null;
         }
 	}
 	

@@ -76,6 +76,9 @@ public class LaserMissile : MonoBehaviour
 			Debug.Log("FireRoutine : "+fireRoutineName);
 			StartCoroutine(fireRoutineName);
 		}
+		else{
+			explode();
+		}
 	}
     private GameObject getTarget()
     {
@@ -200,9 +203,9 @@ public class LaserMissile : MonoBehaviour
 		
 		while(true){
 			yield return new WaitForEndOfFrame();
-			// explode() does not end this frame, so target is still dereferenced below.
 			if(target == null || !target.activeSelf){
 				explode();
+				yield break;
 			}
 			Vector3 targetPos= target.transform.position;
 			Vector3 newRotation=Quaternion.LookRotation(targetPos-transform.position).eulerAngles;
@@ -223,6 +226,7 @@ public class LaserMissile : MonoBehaviour
 			yield return new WaitForEndOfFrame();
 			if(target == null || !target.activeSelf){
 				explode();
+				yield break;
 			}
 			Vector3 targetPos= target.transform.position;
 			transform.position+=(transform.forward*(Time.deltaTime*torpedoSpeed));

@@ -112,6 +112,7 @@ public class WeaponScript:MonoBehaviour{
 	/// Stopping a routine that never started leaves currentFiringRoutine null.
 	/// </summary>
 	public void stopFiring(){
+		StopCoroutine("fireDistance");
 		StopCoroutine(currentFiringRoutine);
 	}
 
@@ -224,9 +225,13 @@ public class WeaponScript:MonoBehaviour{
 	
 	private void fireAnim(){
 		if(isTank){
-			Methods.playSound(soldierRocketFireSound);
-			Methods.playSound(soldierSmgFireSound);
 			Methods.playSound(tankFireSound);
+		}
+		else if(Weapon==Constants.WeaponType.StraightRocket || Weapon==Constants.WeaponType.FollowRocket){
+			Methods.playSound(soldierRocketFireSound);
+		}
+		else{
+			Methods.playSound(soldierSmgFireSound);
 		}
 		if(animScript != null){
 			animScript.setAnimState(4);

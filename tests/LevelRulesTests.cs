@@ -1,6 +1,7 @@
-// The rules a level rests on (issues 10, 5 and 7), played in this process so that a test can reach
+// The rules a level rests on (issues 10, 5, 7 and 20), played in this process so that a test can reach
 // the game's own objects: kill counting and the level end, the boss level, the shield, game over,
-// the rewards, XP levels, the tutorial's immunity, the new-unit banner and AsLevelManager.
+// the rewards, XP levels, the tutorial's immunity, the new-unit banner, AsLevelManager, the powers
+// without a target in sight and the paratroopers killed in their descent.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -93,7 +94,7 @@ public class LevelRulesTests : IDisposable
 			foreach (GameObject go in GameObject.FindGameObjectsWithTag("enemy"))
 			{
 				EnemyScript enemy = go.GetComponent<EnemyScript>();
-				// A falling copter keeps its tag until it is recycled.
+				// A falling plane keeps its tag until it is recycled.
 				if (enemy.health <= 0f)
 					continue;
 				int before = LMC.g_enemyUnitsRemaining;
@@ -261,6 +262,61 @@ public class LevelRulesTests : IDisposable
 		Wait(3.5f);
 		Assert.False(Open("NewUnitDialog"));
 		Assert.True(PreferenceManager.IsEnemey8);
+	}
+
+	// Stops the spawner before the first enemy comes, so that only the test's own enemies are there.
+	static EnemySpawnManager StopSpawning()
+	{
+		EnemySpawnManager spawner = GameObject.FindGameObjectWithTag("SpawnManager").GetComponent<EnemySpawnManager>();
+		spawner.StopCoroutine("spawnRoutine");
+		return spawner;
+	}
+
+	[Fact]
+	public void PowersFiredWithNoEnemyFailNotAndTheMissileGoesBackToThePool()
+	{
+		StartLevel(Played + "2}", 2);
+		StopSpawning();
+		Close("TotalUnitsOk");
+		HudScript hud = Methods.getHud();
+		hud.artillery.fireartillary();
+		hud.mine.fireMissile(false);
+		Wait(3f);
+		Assert.Null(GameObject.Find("LaserMissile(Clone)"));
+	}
+
+	[Fact]
+	public void InTheTutorialTheAirStrikeHitsALoneEnemyOutOfSight()
+	{
+		StartLevel("{}", 1);
+		Wait(1f);
+		Run("tap TutorialOk");
+		StopSpawning().spawnTutorialEnemy(0);
+		EnemyScript enemy = GameObject.FindGameObjectWithTag("enemy").GetComponent<EnemyScript>();
+		float health = enemy.health;
+		enemy.healthScript.renderObject.renderer.enabled = false;
+		// The tutorial keeps the AirStrike button off, so the power is fired as the HUD fires it.
+		Methods.getHud().artillery.fireartillary();
+		Assert.True(WaitUntil(delegate { return enemy.health < health; }, 5f));
+	}
+
+	[Fact]
+	public void ASoldierKilledUnderHisParachuteNeverFires()
+	{
+		StartLevel(Played + "2}", 2);
+		Close("TotalUnitsOk");
+		StopSpawning().spawnEnemy(6);
+		Wait(1f);
+		List<EnemySoldierScript> soldiers = new List<EnemySoldierScript>();
+		foreach (GameObject go in GameObject.FindGameObjectsWithTag("enemy"))
+			soldiers.Add(go.GetComponent<EnemySoldierScript>());
+		Assert.NotEmpty(soldiers);
+		foreach (EnemySoldierScript soldier in soldiers)
+			soldier.setDamage(100000f);
+		// Past the 10 s descent and the longest wait before firing.
+		Wait(11f);
+		foreach (EnemySoldierScript soldier in soldiers)
+			Assert.NotEqual(4, soldier.animScript.LastState);
 	}
 
 	[Fact]

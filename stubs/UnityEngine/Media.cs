@@ -62,6 +62,11 @@ namespace UnityEngine
 			return false;
 		}
 
+		public bool Play(string animation)
+		{
+			return false;
+		}
+
 		public void Stop()
 		{
 		}
