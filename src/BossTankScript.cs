@@ -32,7 +32,7 @@ public class BossTankScript : EnemyScript{
 	{
 		base.playDeathAnimation();
 		// The tank gives a smaller random bonus, from the 10 to 16 range.
-		Constants.killBonus 			 += Methods.getRandomNumber(10, 16);
+		Constants.killBonus 			 += Methods.getRandomNumber(STATCONSTANTS.BONUS_TANK_MIN, STATCONSTANTS.BONUS_TANK_MAX);
 		
 		Methods.playParticles(particlesTank, true);
 		BlastTank.SetActive(true);
