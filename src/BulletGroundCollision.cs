@@ -18,7 +18,7 @@ public class BulletGroundCollision : MonoBehaviour {
 	void OnCollisionEnter (Collision collision)
 	{
 		// The spawned particle uses the prefab's own transform, not the contact point.
-		GameObject particle = ((GameObject)Instantiate (particleBoom));
+		GameObject particle = (GameObject)Instantiate (particleBoom);
 		Destroy(collision.gameObject);
 	}
 }
