@@ -10,7 +10,7 @@ public class EnemyCopterScript : EnemyScript {
 	/// </summary>
 	public override void playDeathAnimation(){
 		movementScript.canonScript.stopCPUFire();
-		Constants.killBonus += Methods.getRandomNumber (17, 20);
+		Constants.killBonus += Methods.getRandomNumber (STATCONSTANTS.BONUS_COPTER_MIN, STATCONSTANTS.BONUS_COPTER_MAX);
         Constants.KillCountCopter++;
 		StopCoroutine ("rotateAroundPlayer");
 		// The tag changes so lookups by the "enemy" tag skip the falling body.
