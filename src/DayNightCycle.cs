@@ -3,7 +3,7 @@ using UnityEngine;
 public class DayNightCycle : MonoBehaviour {
 
 	public Color[] colors;
-	private int cc = 0;
+	private int colorIndex = 0;
 	public Material waterMaterial;
 	// Use this for initialization
 	void Start () {
@@ -15,9 +15,9 @@ public class DayNightCycle : MonoBehaviour {
 	/// here.
 	/// </summary>
 	public int changeTime(){
-		RenderSettings.skybox.SetColor ("_Tint", colors [cc]);
-		waterMaterial.SetColor ("_TopColor", colors [cc]);
-		cc = (cc += 1) % colors.Length;
-		return cc;
+		RenderSettings.skybox.SetColor ("_Tint", colors [colorIndex]);
+		waterMaterial.SetColor ("_TopColor", colors [colorIndex]);
+		colorIndex = (colorIndex += 1) % colors.Length;
+		return colorIndex;
 	}
 }

@@ -56,11 +56,11 @@ public class DropBomb : MonoBehaviour
         {
 
             // Picks a sign of -1 or 1; values 51 to 99 give -1, so -1 is a little less likely.
-            float value1 = Random.Range(0, 100) > 50 ? -1 : 1;
-            float value2 = Random.Range(0, 100) > 50 ? -1 : 1;
+            float zSign = Random.Range(0, 100) > 50 ? -1 : 1;
+            float xSign = Random.Range(0, 100) > 50 ? -1 : 1;
 
             // Each bomb tilts up to MAX_THROW_ANGLE degrees on X and Z so the bombs spread out.
-            AirStrikeBomb newBomb = bombPrefab.Spawn(gameObject.transform.position, Quaternion.Euler(value2 * Random.Range(0f, MAX_THROW_ANGLE), 0f, value1 * Random.Range(0f, MAX_THROW_ANGLE)));
+            AirStrikeBomb newBomb = bombPrefab.Spawn(gameObject.transform.position, Quaternion.Euler(xSign * Random.Range(0f, MAX_THROW_ANGLE), 0f, zSign * Random.Range(0f, MAX_THROW_ANGLE)));
             newBomb.dropBomb(3);
         }
 

@@ -101,13 +101,13 @@ public class EnemySoldierScript:EnemyScript{
 	}
 	
 	IEnumerator parachuteRoutine(){
-		float pY=0f;
+		float zAngle=0f;
 		int c=0;
 		float range=6f;
 		while(true){
 			// c % 6 - 3 cycles through -3..2 degrees per frame, giving a sway.
-			pY = (c++ % range) - (range/2f);
-			transform.Rotate(0f,0f,pY);
+			zAngle = (c++ % range) - (range/2f);
+			transform.Rotate(0f,0f,zAngle);
 			yield return null;
 		}
 	}
