@@ -45,8 +45,7 @@ public static class ChatUtills<K,V>
 		else if (obj.GetType() == typeof(int))
 		{
 			int val = (int)obj;
-			float var = (float)val;
-			return var;
+			return (float)val;
 		}
 		
 		return (float)((double)obj);
