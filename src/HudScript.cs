@@ -339,32 +339,32 @@ public class HudScript : MonoBehaviour {
 	// calculate powwers based upon the level
 	void setPowerValues()
 	{
-		if(PreferenceManager.getAirStrikeLevel()>12)
+		if(PreferenceManager.getAirStrikeLevel()>STATCONSTANTS.LV_POWER_ADVANCED)
 		{
-			pAirstrikePower=99;
-		}else if(PreferenceManager.getAirStrikeLevel()>6)
+			pAirstrikePower=STATCONSTANTS.ADVANCED_POWER;
+		}else if(PreferenceManager.getAirStrikeLevel()>STATCONSTANTS.LV_POWER_INTERMEDIATE)
 		{
-			pAirstrikePower=66;
+			pAirstrikePower=STATCONSTANTS.INTERMEDIATE_POWER;
 		}else {
-			pAirstrikePower=33;
+			pAirstrikePower=STATCONSTANTS.PRIMARY_POWER;
 		}
-		if(PreferenceManager.getInvisiabilityLevel()>12)
+		if(PreferenceManager.getInvisiabilityLevel()>STATCONSTANTS.LV_POWER_ADVANCED)
 		{
-			pInvulPower=99;
-		}else if(PreferenceManager.getInvisiabilityLevel()>6)
+			pInvulPower=STATCONSTANTS.ADVANCED_POWER;
+		}else if(PreferenceManager.getInvisiabilityLevel()>STATCONSTANTS.LV_POWER_INTERMEDIATE)
 		{
-			pInvulPower=66;
+			pInvulPower=STATCONSTANTS.INTERMEDIATE_POWER;
 		}else {
-			pInvulPower=33 ;
+			pInvulPower=STATCONSTANTS.PRIMARY_POWER ;
 		}
-		if(PreferenceManager.getMinesLevel()>12)
+		if(PreferenceManager.getMinesLevel()>STATCONSTANTS.LV_POWER_ADVANCED)
 		{
-			pMinesPower=99;
-		}else if(PreferenceManager.getMinesLevel()>6)
+			pMinesPower=STATCONSTANTS.ADVANCED_POWER;
+		}else if(PreferenceManager.getMinesLevel()>STATCONSTANTS.LV_POWER_INTERMEDIATE)
 		{
-			pMinesPower=66;
+			pMinesPower=STATCONSTANTS.INTERMEDIATE_POWER;
 		}else {
-			pMinesPower=33;
+			pMinesPower=STATCONSTANTS.PRIMARY_POWER;
 		}
 	}
 
