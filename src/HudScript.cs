@@ -425,7 +425,7 @@ public class HudScript : MonoBehaviour {
         Methods.stopSound(player.deathSound);
 		// The ad's close event adds the result screen to the queue. If no placement ad is loaded,
 		// the screen is shown at once below and no close event comes.
-		GetComponent<ShowTapdaq> ().onAdClose+=showGameoverAfterDelay2;
+		GetComponent<ShowTapdaq> ().onAdClose+=showGameOverScreen;
 		GetComponent<ShowTapdaq> ().ShowTapDaqAd();
 		// This check runs after ShowTapDaqAd, so it reads the load state left after the show
 		// attempt.
@@ -434,7 +434,7 @@ public class HudScript : MonoBehaviour {
 			levelFailComplete.gameObject.SetActive(true);
 		}
     }
-	void showGameoverAfterDelay2()
+	void showGameOverScreen()
 	{
 		levelFailComplete.gameObject.SetActive(true);
 	}
