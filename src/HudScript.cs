@@ -251,8 +251,7 @@ public class HudScript : MonoBehaviour {
     public int getTotalEnemies()
     {
     	// Counts live objects tagged "enemy" on each call, so spent units are not counted.
-    	GameObject[] enemy=GameObject.FindGameObjectsWithTag("enemy");
-    	return enemy.Length;
+    	return GameObject.FindGameObjectsWithTag("enemy").Length;
     }
     public void On3()
     {
