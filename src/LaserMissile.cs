@@ -84,72 +84,72 @@ public class LaserMissile : MonoBehaviour
     {
        // Sorted by name so the choice of target is deterministic; outside the tutorial the first
        // by name is always taken.
-       GameObject[] tempArray=GameObject.FindGameObjectsWithTag("enemy").OrderBy(go=>go.name).ToArray();
-		for (int i=0,arraysize=tempArray.Length; i<arraysize; i++)
+       GameObject[] enemies=GameObject.FindGameObjectsWithTag("enemy").OrderBy(go=>go.name).ToArray();
+		for (int i=0,arraysize=enemies.Length; i<arraysize; i++)
 		{
 			
-				Debug.Log("Name:::"+tempArray[i].name);
+				Debug.Log("Name:::"+enemies[i].name);
 			
 		}
-        if (tempArray.Length == 0)
+        if (enemies.Length == 0)
         {
             return null;
         }
         if (!PreferenceManager.getGameTutorialShowin())
         {
             // Both branches return the same target, so visibility has no effect here.
-            if (tempArray[0].GetComponent<HealthScript>().renderObject.renderer.isVisible)
+            if (enemies[0].GetComponent<HealthScript>().renderObject.renderer.isVisible)
             {
-                return tempArray[0];
+                return enemies[0];
             }
             else
             {
-                return tempArray[0];
+                return enemies[0];
             }
         }
         else
         {
             if (isTorpedo)
             {
-                return getTargetTorpedoVisible(tempArray);
+                return getTargetTorpedoVisible(enemies);
             }
             else
             {
-                return getTargetVisible(tempArray);
+                return getTargetVisible(enemies);
             }
 
         }
     }
 
-    private GameObject getTargetVisible(GameObject[] temp)
+    private GameObject getTargetVisible(GameObject[] enemies)
     {
         // Searches from the end of the name order; soldiers are never targeted.
-        for (int i = temp.Length - 1; i > -1; i--)
+        for (int i = enemies.Length - 1; i > -1; i--)
         {
-            if (!temp[i].name.Contains("Soldier"))
+            if (!enemies[i].name.Contains("Soldier"))
             {
-								Debug.Log("Temp name : "+temp[i]);
-                if (temp[i].GetComponent<HealthScript>().renderObject.renderer.isVisible)
+								Debug.Log("Temp name : "+enemies[i]);
+                if (enemies[i].GetComponent<HealthScript>().renderObject.renderer.isVisible)
                 {
                     
-                    return temp[i];
+                    return enemies[i];
                 }
             }
         }
         return null;
     }
 
-    private GameObject getTargetTorpedoVisible(GameObject[] temp)
+    private GameObject getTargetTorpedoVisible(GameObject[] enemies)
     {
-        for (int i = temp.Length - 1; i > -1; i--)
+        for (int i = enemies.Length - 1; i > -1; i--)
         {
             // Torpedoes skip names containing "Air" as well as soldiers.
-            if (!temp[i].name.Contains("Air") && !temp[i].name.Contains("Soldier"))
+            if (!enemies[i].name.Contains("Air") && !enemies[i].name.Contains("Soldier"))
             {
-                if (temp[i].GetComponent<HealthScript>().renderObject.renderer.isVisible)
+                if (enemies[i].GetComponent<HealthScript>().renderObject.renderer.isVisible)
                 {
-				Debug.Log("target name : "+temp[i].name);
-                    return temp[i];
+				Debug.Log("target name : "+enemies[i].name);
+                    return enemies[i];
                 }
             }
         }
