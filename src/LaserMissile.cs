@@ -57,8 +57,7 @@ public class LaserMissile : MonoBehaviour
             // every fifth level.
             if (Constants.isKillShot && enemyScript.health < Constants.LASER_DAMAGE&& PreferenceManager.getLevelNumber() % 5 != 0)
             {
-				GameObject temp = GameObject.FindGameObjectWithTag("Hud");
-				HudScript hudManager=temp.GetComponent<HudScript>();
+				HudScript hudManager=GameObject.FindGameObjectWithTag("Hud").GetComponent<HudScript>();
 				if (hudManager != null)
                 {
 					hudManager.hudItems.SetActive(false);
