@@ -863,7 +863,7 @@ public class MouseLook : MonoBehaviour {
     /// <summary>
     /// Hides every object tagged "bullet" and locks aiming until the kill shot ends.
     /// </summary>
-    public void PlayKillShot(RaycastHit pos)
+    public void PlayKillShot(RaycastHit hit)
     {
         GameObject[] GO = GameObject.FindGameObjectsWithTag("bullet");
         isMovementDisabled = true;
@@ -871,7 +871,7 @@ public class MouseLook : MonoBehaviour {
         {
             GO[i].SetActive(false);
         }
-        StartCoroutine(killShot(pos));
+        StartCoroutine(killShot(hit));
     }
 
     IEnumerator killShot(RaycastHit hit)

@@ -33,8 +33,8 @@ public class PoolHandler : MonoBehaviour{
     }
 
     public EnemyBigMgBulletScript getEnemyMgBullet(Vector3 pos) {
-        EnemyBigMgBulletScript rocket = ObjectPool.Spawn<EnemyBigMgBulletScript>(mgPrefab, pos);
-        return rocket;
+        EnemyBigMgBulletScript bullet = ObjectPool.Spawn<EnemyBigMgBulletScript>(mgPrefab, pos);
+        return bullet;
     }    
 
     public FireEffectParticleScript getFireEffect(Vector3 position) {
