@@ -980,8 +980,7 @@ public class MouseLook : MonoBehaviour {
 			}
 			
 			// Pitch is negated so that pushing up tilts the view up.
-			Vector3 localEulerAngles = new Vector3(-rotationY,rotationX,(0));
-			transform.localEulerAngles = localEulerAngles;
+			transform.localEulerAngles = new Vector3(-rotationY,rotationX,0);
 
 		}
 	}
