@@ -517,7 +517,7 @@ public class MouseLook : MonoBehaviour {
 
 	/// <summary>
 	/// Whatever the gun's rate, FIRE_RATE ends up 0.2 s. For example, a rate of 30 would give 0.7,
-	/// but line 633 then replaces it.
+	/// but the last assignment then replaces it.
 	/// </summary>
 	void setGunsFiringRate()
 	{
