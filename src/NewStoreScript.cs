@@ -1131,7 +1131,7 @@ public class NewStoreScript : MonoBehaviour
         // The loop covers gun ids 1 to 8. The STATCONSTANTS capacity and damage arrays need at
         // least 8 entries. The first gun that is not fully upgraded ends the loop with check set
         // to false.
-        for (int id = 1; id <= 8; id++)
+        for (int id = 1; id <= STATCONSTANTS.TOTAL_GUNS; id++)
         {
             bool isGunCapacityFullyUpgraded = PreferenceManager.getGunCapacity(id) >= STATCONSTANTS.GunMaxCapacity[id - 1];
             bool isGunDamageFullyUpgraded = PreferenceManager.getGunDamage(id) >= STATCONSTANTS.GunMaxDamage[id - 1];
