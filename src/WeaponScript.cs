@@ -206,21 +206,21 @@ public class WeaponScript:MonoBehaviour{
 	/// Alternates between the two muzzles when a second one is set, e.g. 1, 2, 1.
 	/// </summary>
 	public Transform getFireTransform(){
-		Transform transform=null;
+		Transform muzzle=null;
 		if(fireTransform2 == null){
-			transform=fireTransform;
+			muzzle=fireTransform;
 		}
 		else if(lastTransform == null){
-			transform=fireTransform;
+			muzzle=fireTransform;
 		}
 		else if(lastTransform == fireTransform){
-			transform=fireTransform2;
+			muzzle=fireTransform2;
 		}
 		else{
-			transform=fireTransform;
+			muzzle=fireTransform;
 		}
-		lastTransform=transform;
-		return transform;
+		lastTransform=muzzle;
+		return muzzle;
 	}
 	
 	private void fireAnim(){
