@@ -149,9 +149,7 @@ public class STATCONSTANTS
         int level = PreferenceManager.getXpLevel();
         // The threshold for the next level is (level+1)^2 * 100, so level 0 needs 100 XP, level 1
         // needs 400 and level 2 needs 900.
-        int res = (level + 1)*(level + 1)*XP_MULTIPLIER;
-
-        return res;
+        return (level + 1)*(level + 1)*XP_MULTIPLIER;
     }
 
     // (x)s^2
@@ -160,9 +158,7 @@ public class STATCONSTANTS
         // Uses the level one below the current one, so at level 2 this returns 400, the threshold
         // that was just passed.
         int level = PreferenceManager.getXpLevel() - 1;
-        int res = (level + 1)*(level + 1)*XP_MULTIPLIER;
-
-        return res;
+        return (level + 1)*(level + 1)*XP_MULTIPLIER;
     }
 
     /// <summary>

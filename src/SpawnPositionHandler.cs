@@ -36,8 +36,7 @@ public class SpawnPositionHandler : MonoBehaviour
 		{
 			return tutorialData;	
 		}
-		SPData data = SoldierSpawnPositions[posId];
-		return data;
+		return SoldierSpawnPositions[posId];
 	}
 	
 	private void soliderPosSizeCheck(){

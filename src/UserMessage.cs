@@ -77,8 +77,7 @@ public class UserMessage : MonoBehaviour
 	void wrapMessageText()
 	{
 		string tempText = string.Empty;
-		string tempMessage = messageText.text;
-		string[] splitText = tempMessage.Split(' ');
+		string[] splitText = messageText.text.Split(' ');
 		
 		messageText.text = string.Empty;
 		
@@ -139,8 +138,7 @@ public class UserMessage : MonoBehaviour
 	{
 		int lineCount = 0;
 		string tempText = string.Empty;
-		string tempMessage = message;
-		string[] splitText = tempMessage.Split(' ');
+		string[] splitText = message.Split(' ');
 		
 		messageText.text = string.Empty;
 
