@@ -1,5 +1,5 @@
-// The gameplay scene "BattleShipScene", where every level is played, built in code as
-// shared/gaps/scenes-and-flows.md §3.4 says: the player and his camera at the origin, the HUD, the
+// The gameplay scene "BattleShipScene", where every level is played, built in code:
+// the player and his camera at the origin, the HUD, the
 // spawn manager with its points and enemy prefabs, the powers, the first-level tutorial and the
 // result screen with the level map, store, top-up panel and top bar it leads to.
 // Roots are built inactive and switched on at the end; the Player is made first, as the spawn

@@ -1,4 +1,4 @@
-// Console start of the game: one player command a line on standard input (shared/DESIGN.md §5).
+// Console start of the game: one player command a line on standard input.
 using System;
 using System.Globalization;
 using System.IO;

@@ -1,5 +1,5 @@
 // Plays Unity's part for one run of the game: loads the boot scene, runs frames and passes the
-// player's commands (shared/DESIGN.md §5) to the game. Player values are read only through the
+// player's commands to the game. Player values are read only through the
 // game's own classes.
 using System;
 using System.Collections.Generic;

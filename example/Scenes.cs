@@ -1,4 +1,4 @@
-// The game's scenes, built in code from the project's components (see shared/gaps/scenes-and-flows.md §1, §3).
+// The game's scenes, built in code from the project's components.
 // Each scene is built with its roots inactive; once everything is wired the roots that are active in
 // the scene are switched on, so every reference exists before the first Awake runs.
 using System;

@@ -1,4 +1,4 @@
-// The chat (issue 11): sign up, send, log in again, and the rules it rests on (ChatMessage, the
+// The chat: sign up, send, log in again, and the rules it rests on (ChatMessage, the
 // duplicate check, ChatManagerGUI's filters), through the game's own classes.
 using System;
 using System.Collections.Generic;

@@ -1,4 +1,4 @@
-// Energy (issue 9, issue 5): spent by a play, refilled, regained 2 a minute of wall-clock time up
+// Energy: spent by a play, refilled, regained 2 a minute of wall-clock time up
 // to full, the top bar's fraction, and the reminder's seconds left until full.
 using System;
 using System.IO;

@@ -1,4 +1,4 @@
-// The rules a level rests on (issues 10, 5, 7 and 20), played in this process so that a test can reach
+// The rules a level rests on, played in this process so that a test can reach
 // the game's own objects: kill counting and the level end, the boss level, the shield, game over,
 // the rewards, XP levels, the tutorial's immunity, the new-unit banner, AsLevelManager, the powers
 // without a target in sight and the paratroopers killed in their descent.

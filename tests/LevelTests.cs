@@ -1,4 +1,4 @@
-// Playing a level (issue 10) through the start, as a player does: the level won by aiming and
+// Playing a level through the start, as a player does: the level won by aiming and
 // firing, the powers, pause, game over with Retry, and Next on the result screen.
 using System.Collections.Generic;
 using System.Text.RegularExpressions;

@@ -1,4 +1,4 @@
-// Start-up, main menu, level map, back key, Play Games and going to the background (issue 8).
+// Start-up, main menu, level map, back key, Play Games and going to the background.
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using Newtonsoft.Json.Linq;

@@ -1,4 +1,4 @@
-// The store (issue 9): the gun carousel, upgrades and their prices, shortfalls, the one-time
+// The store: the gun carousel, upgrades and their prices, shortfalls, the one-time
 // offer, play with and without energy, the store tutorial; and the rules they rest on
 // (prices that grow from the price paid, the store's handlers after a reopen).
 using System;
@@ -168,7 +168,7 @@ public class StoreTests
 	[Fact]
 	public void AReopenedStoreChargesOnceATap()
 	{
-		// Closed by the back key and opened again from the level map (issue 7, mend 1).
+		// Closed by the back key and opened again from the level map.
 		string output = new Play("{" + Seen + ",\"PlayerCash\":1000}").Run("wait 1", "tap Store", "key Escape", "tap Play",
 			"wait 1", "tap Level1", "key Escape", "tap Level1", "tap GunPanel", "tap UpgradeDamage", "tap HeliPanel",
 			"tap UpgradeHeli", "show");

@@ -1,4 +1,4 @@
-// The top-up panel and Google Play billing (issue 9; issue 7, mend 8): an unpaid purchase credits
+// The top-up panel and Google Play billing: an unpaid purchase credits
 // nothing, one a test made paid credits its coins or cash, owned items are restored at start.
 using System.Reflection;
 using Prime31;

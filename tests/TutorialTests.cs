@@ -1,4 +1,4 @@
-// The first-level tutorial (issue 10) through the start: a new install plays Level1 step by step.
+// The first-level tutorial through the start: a new install plays Level1 step by step.
 using System.Collections.Generic;
 using Newtonsoft.Json.Linq;
 using Xunit;
