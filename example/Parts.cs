@@ -270,8 +270,8 @@ public static class Parts
 		s.btnGunRight = Button("GunRight", g, root, null);
 		s.txtGunTitle = Text("GunTitle", g, STATCONSTANTS.gunNames[0]);
 		Transform models = Obj("GunModels", g).transform;
-		s.GunsModelArray = new GameObject[8];
-		for (int i = 0; i < 8; i++)
+		s.GunsModelArray = new GameObject[STATCONSTANTS.TOTAL_GUNS];
+		for (int i = 0; i < STATCONSTANTS.TOTAL_GUNS; i++)
 		{
 			s.GunsModelArray[i] = Obj("GunModel" + (i + 1), models);
 			if (i > 0)
