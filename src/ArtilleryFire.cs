@@ -93,38 +93,38 @@ public class ArtilleryFire : MonoBehaviour {
 	
 	GameObject getTarget(){
 		// Sorted by name so index choices are repeatable between calls.
-		GameObject[] temp = GameObject.FindGameObjectsWithTag ("enemy").OrderBy (go => go.name).ToArray ();
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag ("enemy").OrderBy (go => go.name).ToArray ();
 
-        for (int i = 0, j = temp.Length; i < j; i++) {
-            Debug.Log("Name:::" + temp[i].name);
+        for (int i = 0, j = enemies.Length; i < j; i++) {
+            Debug.Log("Name:::" + enemies[i].name);
         }
 
-        if (temp.Length == 0) {
+        if (enemies.Length == 0) {
             return null;
         }
 
-        // temp[1] is taken when the first enemy is hidden; a lone enemy is taken even when hidden.
+        // enemies[1] is taken when the first enemy is hidden; a lone enemy is taken even when hidden.
         if (!PreferenceManager.getGameTutorialShowin()) {
-            if (temp[0].GetComponent<HealthScript>().renderObject.renderer.isVisible) {
-                return temp[0];
+            if (enemies[0].GetComponent<HealthScript>().renderObject.renderer.isVisible) {
+                return enemies[0];
             } else {
-                return temp.Length > 1 ? temp[1] : temp[0];
+                return enemies.Length > 1 ? enemies[1] : enemies[0];
             }
         } else {
-            return getTargetVisible(temp);
+            return getTargetVisible(enemies);
         }
 	}
 
     /// <summary>
     /// Walks from the end back by CURRENT_FIRES: with 4 enemies and 5 fires, index is 4-1-1 = 2.
-    /// Soldiers fall back to temp[0].
+    /// Soldiers fall back to enemies[0].
     /// </summary>
-    GameObject getTargetVisible(GameObject[] temp) {
-        Debug.Log("Value" + (temp.Length - 1 - (Constants.CURRENT_FIRES % temp.Length)));
-        if (!temp[temp.Length - 1 - (Constants.CURRENT_FIRES % temp.Length)].name.Contains("Soldier")) {
-            return temp[temp.Length - 1 - (Constants.CURRENT_FIRES % temp.Length)];
+    GameObject getTargetVisible(GameObject[] enemies) {
+        Debug.Log("Value" + (enemies.Length - 1 - (Constants.CURRENT_FIRES % enemies.Length)));
+        if (!enemies[enemies.Length - 1 - (Constants.CURRENT_FIRES % enemies.Length)].name.Contains("Soldier")) {
+            return enemies[enemies.Length - 1 - (Constants.CURRENT_FIRES % enemies.Length)];
         } else {
-            return temp[0];
+            return enemies[0];
         }
     }
 	
