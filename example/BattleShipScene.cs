@@ -1,7 +1,7 @@
 // The gameplay scene "BattleShipScene", where every level is played, built in code:
-// the player and his camera at the origin, the HUD, the
-// spawn manager with its points and enemy prefabs, the powers, the first-level tutorial and the
-// result screen with the level map, store, top-up panel and top bar it leads to.
+// the player and his camera at the origin, the HUD, the spawn manager with its points and enemy
+// prefabs, the powers, the first-level tutorial and the result screen with the level map, store,
+// top-up panel and top bar it leads to.
 // Roots are built inactive and switched on at the end; the Player is made first, as the spawn
 // manager's Awake and every pooled enemy look him up by tag.
 using UnityEngine;
